@@ -1,0 +1,10 @@
+/*
+ * Declares an internal class with only an empty constructor and no state.
+ */
+namespace MiroVel.Model.Image
+{
+    internal class ImageProcess
+    {
+        public ImageProcess() { }
+    }
+}
