@@ -11,7 +11,6 @@ using Autodesk.Revit.UI;
 using MiroVel.Model.Parameters;
 using MiroVel.Model;
 using MiroVel.Service;
-using MiroVel.Utils;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -14,14 +14,12 @@ using Autodesk.Revit.DB;
 using Microsoft.Win32;
 using MiroVel.Model.Parameters;
 using System.Windows.Forms;
+using TaskDialog = Autodesk.Revit.UI.TaskDialog;
 using Microsoft.Office.Interop.Excel;
-using IWshRuntimeLibrary;
 using System.Windows.Interop;
-using Microsoft.Xaml.Behaviors.Layout;
 using System.IO;
 using Newtonsoft.Json;
 using Excel = Microsoft.Office.Interop.Excel;
-using Autodesk.Windows;
 using System.Windows;
 
 namespace MiroVel.ViewModel

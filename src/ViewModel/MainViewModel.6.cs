@@ -7,7 +7,6 @@ using System.ComponentModel;
 using Autodesk.Revit.UI;
 using MiroVel.Core.Commands;
 using Excel = Microsoft.Office.Interop.Excel;
-using Window = Microsoft.Office.Interop.Excel.Window;
 
 namespace MiroVel.ViewModel
 {

@@ -1,4 +1,3 @@
-using MiroVel.Core.ExportCore;
 using System;
 using System.Collections.Generic;
 using System.IO;

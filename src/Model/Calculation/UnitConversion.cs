@@ -8,12 +8,8 @@ using System.CodeDom;
 
 namespace MiroVel.Model.Calculation
 {
-    public class UnitConversion
+    public static class UnitConversion
     {
-        public UnitConversion()
-        {
-
-        }
         public static double mmToFeet(double mm)
         {
             return mm / 304.8;
@@ -36,7 +32,7 @@ namespace MiroVel.Model.Calculation
         {
             return feet * 304.8;
         }
-        public static double SqFeettom(double feet)
+        public static double SqFeettom(this double feet)
         {
             // Areas use the factor squared: 10 square feet × 0.09290304 ≈ 0.929 m².
             return feet * 0.3048 * 0.3048;

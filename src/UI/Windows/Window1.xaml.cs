@@ -24,7 +24,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Newtonsoft.Json;
-using MiroVel.Base.Tools;
 using MiroVel.Model.Calculation;
 using MiroVel.Model.Parameters;
 using MiroVel.Model.Report;
