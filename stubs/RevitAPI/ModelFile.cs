@@ -35,6 +35,7 @@ namespace Autodesk.Revit.DB
         private static readonly JsonSerializerSettings JsonSettings = new JsonSerializerSettings
         {
             NullValueHandling = NullValueHandling.Ignore,
+            DefaultValueHandling = DefaultValueHandling.Ignore,
             ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver { NamingStrategy = new Newtonsoft.Json.Serialization.CamelCaseNamingStrategy() },
             Formatting = Formatting.Indented,
         };
@@ -47,6 +48,8 @@ namespace Autodesk.Revit.DB
             var dto = JsonConvert.DeserializeObject<ModelDto>(File.ReadAllText(path), JsonSettings);
             var doc = new Document(application) { PathName = Path.GetFullPath(path), Loading = true };
             var folder = Path.GetDirectoryName(doc.PathName);
+            // Types and parameter elements made while loading take ids above every id in the file.
+            doc._nextId = dto.Levels.Select(l => l.Id).Concat(dto.Elements.Select(e => e.Id)).DefaultIfEmpty(0).Max() + 1;
 
             foreach (var l in dto.Levels)
             {
