@@ -106,7 +106,7 @@ namespace MiroVel.ViewModel
                     string strPremisesID = "";
                     string strName = "";
 
-                    ExcelworkSheet.Cells[RowNum, 1] = ryElement.Id;
+                    ExcelworkSheet.Cells[RowNum, 1] = ryElement.Id.IntegerValue;
                     ExcelworkSheet.Cells[RowNum, 2] = ryElement.Name;
                     strName = ryElement.Name;
                     // Area is looked up by name and written as its display string, so units follow

@@ -99,8 +99,8 @@ namespace MiroVel.UI.Windows
         /// Binds a list to the grid named by tabName and records it as that tab's full list. The
         /// data argument must already be that tab's list type: any other object casts to null,
         /// which clears both the grid and the cache. When the filter box is ticked, only rows whose
-        /// WindFrame value reads "true" in any letter case are shown. Tab names other than the four
-        /// structural ones reach the default and change nothing.
+        /// WindFrame value reads "true" in any letter case are shown on the four structural tabs;
+        /// the area tab shows all its rows. Other tab names reach the default and change nothing.
         /// </summary>
         public void PopulateGridView(string tabName, object data)
         {
@@ -171,8 +171,13 @@ namespace MiroVel.UI.Windows
                     SlabDataGrid.ItemsSource = slabData;
                     break;
 
+                case "AreaToolsTab":
+                    _areaToolsOriginalData = data as List<AreaObject>;
+                    AreaToolsDataGrid.ItemsSource = _areaToolsOriginalData;
+                    break;
+
                 // Unknown tab names return without touching any grid or cache; RefreshCurrentTab
-                // still sends its area, sanitary and FS names here.
+                // still sends its sanitary and FS names here.
                 default:
                     return;
             }
@@ -759,15 +764,15 @@ namespace MiroVel.UI.Windows
         }
 
         /// <summary>
-        /// Picks a builder by the selected tab's Header text, builds a fresh list and passes it to
-        /// CheckData. Any header not listed returns before anything is built. The fresh list is not
-        /// stored in a cache or bound to a grid by this handler.
+        /// Picks a builder by the selected tab's Name, builds a fresh list, binds it through
+        /// PopulateGridView (which caches it) and passes it to CheckData. Any name not listed
+        /// returns before anything is built.
         /// </summary>
         private void CheckParametersButton_Click(object sender, RoutedEventArgs e)
         {
             // Determine current active tab
             var selectedTab = ToolTabControl.SelectedItem as TabItem;
-            var currentTab = selectedTab?.Header.ToString();
+            var currentTab = selectedTab?.Name;
 
             object dataObject;
 
@@ -806,6 +811,7 @@ namespace MiroVel.UI.Windows
                     return;
             }
 
+            PopulateGridView(currentTab, dataObject);
             // CheckData changes the objects it is given and then ticks the filter box.
             CheckData(dataObject);
         }
@@ -1979,11 +1985,14 @@ namespace MiroVel.UI.Windows
 
         /// <summary>
         /// Runs whenever the tab selection changes. SelectionChanged is a bubbling routed event, so
-        /// selection changes inside a DataGrid also reach this handler, and the load, populate and
-        /// check steps run again for the current tab.
+        /// selection changes inside a DataGrid also reach this handler; those are ignored, so a row
+        /// click does not rerun the load, populate and check steps that tick the filter box.
         /// </summary>
         private void ToolTabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // SelectionChanged of the grids inside the tabs bubbles up to here; only the tab
+            // control's own selection rebuilds and checks a tab.
+            if (e.OriginalSource != ToolTabControl) return;
             // Check current selected tab
             var selectedTab = ToolTabControl.SelectedItem as TabItem;
             // A null selection, such as an empty tab control, leaves everything unchanged.

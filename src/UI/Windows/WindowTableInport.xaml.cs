@@ -222,8 +222,9 @@ namespace MiroVel.UI.Windows
         /// <summary>
         /// Maps a display name to a BuiltInCategory by normalising each enum name and comparing
         /// text, returning the first enum value, in enumeration order, that matches. Normalising
-        /// drops the OST_ prefix, turns underscores into spaces and lowercases, so OST_Walls
-        /// becomes walls, which equals the normalised Walls.
+        /// drops the OST_ prefix, underscores and spaces and lowercases, so OST_Walls becomes
+        /// walls, which equals the normalised Walls, and OST_LightingFixtures equals Lighting
+        /// Fixtures.
         /// </summary>
         private BuiltInCategory GetCategoryId(string categoryName)
         {
@@ -234,10 +235,10 @@ namespace MiroVel.UI.Windows
                 if (bic == BuiltInCategory.INVALID_VALUE) continue;
                 
                 // Convert BuiltInCategory to a readable name for comparison
-                string baseName = bic.ToString().Replace("OST_", "").Replace("_", " ").ToLower();
-                // The display name gets the same underscore and case treatment as the enum name,
-                // so the comparison ignores case on both sides.
-                string compareName = categoryName.Replace("_", " ").ToLower();
+                string baseName = bic.ToString().Replace("OST_", "").Replace("_", "").ToLower();
+                // The display name gets the same underscore, space and case treatment as the enum
+                // name, so the comparison ignores case and spaces on both sides.
+                string compareName = categoryName.Replace("_", "").Replace(" ", "").ToLower();
                 
                 // Check if this is a match
                 if (baseName == compareName)
@@ -334,11 +335,10 @@ namespace MiroVel.UI.Windows
                 
                 if (isExcel)
                 {
-                    // Creates the COM object from the class id and casts it to the Excel
-                    // Application interface. If the installed type library does not support that
-                    // interface, the cast throws the exception that the catch block below
-                    // recognises by its message.
-                    var excelApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                    // Creates Excel through its Application class. If the installed type library
+                    // does not support that interface, creation throws the exception that the
+                    // catch block below recognises by its message.
+                    var excelApp = new Microsoft.Office.Interop.Excel.Application();
                     int sheetIndex = 0;
                     foreach (var categoryName in selectedCategories)
                     {
@@ -478,7 +478,6 @@ namespace MiroVel.UI.Windows
                         {
                             workbook.SaveAs(dialog.FileName);
                             workbook.Close();
-                            excelApp.Quit();
                         }
                         else
                         {
@@ -490,6 +489,8 @@ namespace MiroVel.UI.Windows
                             return;
                         }
                     }
+                    // One Excel instance serves every category, so it is quit once they are all saved.
+                    excelApp.Quit();
                 }
                 else
                 {
@@ -635,7 +636,7 @@ namespace MiroVel.UI.Windows
                 {
                 // Opens the chosen workbook in a new Excel instance; that instance is closed
                 // without saving at the end of this branch.
-                var excelApp = Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"))) as Microsoft.Office.Interop.Excel.Application;
+                var excelApp = new Microsoft.Office.Interop.Excel.Application();
                 var workbook = excelApp.Workbooks.Open(filePath);
                             // Get all available sheet names
             var availableSheets = new List<string>();
@@ -715,8 +716,8 @@ namespace MiroVel.UI.Windows
                     }
                 }
                 
-                // Now process data starting from row 2
-                int row = 2;
+                // Now process data starting from row 3, below the names in row 2
+                int row = 3;
                 // Rows are read until the first row whose column 1 is empty, so a blank UniqueId
                 // partway down ends the import of that sheet.
                 while (true)
@@ -735,7 +736,7 @@ namespace MiroVel.UI.Windows
                     {
                         for (int col = (int)worksheet.UsedRange.Columns.Count; col >= 3; col--)
                         {
-                            var cellValue1 = worksheet.Cells[1, col] as Microsoft.Office.Interop.Excel.Range;
+                            var cellValue1 = worksheet.Cells[2, col] as Microsoft.Office.Interop.Excel.Range;
                             var cellValue2 = worksheet.Cells[row, col] as Microsoft.Office.Interop.Excel.Range;
                             
                             string parameterName = cellValue1?.Value?.ToString() ?? "";
@@ -1151,7 +1152,7 @@ namespace MiroVel.UI.Windows
             {
                 // A new Excel instance and workbook serve all selected schedules, and the workbook
                 // is saved once at the end.
-                var excelApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                var excelApp = new Microsoft.Office.Interop.Excel.Application();
                 var workbook = excelApp.Workbooks.Add();
                 // The sheet count is brought to exactly the number of schedules: extra sheets are
                 // deleted from the end and missing ones are added. Example: a workbook opening
@@ -1816,7 +1817,7 @@ namespace MiroVel.UI.Windows
                 if (isExcel)
                 {
                     // Handle Excel import
-                    var excelApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                    var excelApp = new Microsoft.Office.Interop.Excel.Application();
                     var workbook = excelApp.Workbooks.Open(filePath);
 
                     // Every sheet in the workbook is read with the schedule layout: descriptors on
