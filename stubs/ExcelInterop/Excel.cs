@@ -19,15 +19,12 @@ namespace Microsoft.Office.Interop.Excel
     {
         public Application() { Workbooks = new Workbooks(); }
         public Workbooks Workbooks { get; }
-        public bool Visible { get; set; }
-        public bool DisplayAlerts { get; set; }
         public void Quit() { foreach (var workbook in Workbooks.Open_.ToList()) workbook.Close(false); }
     }
 
-    public class Workbooks : IEnumerable<Workbook>
+    public class Workbooks
     {
         internal readonly List<Workbook> Open_ = new List<Workbook>();
-        public int Count => Open_.Count;
 
         /// <summary>A new workbook with one sheet, as Excel makes from its default template.</summary>
         public Workbook Add(object template = null)
@@ -40,8 +37,6 @@ namespace Microsoft.Office.Interop.Excel
         public Workbook Open(string filename) => Track(new Workbook(this, new XLWorkbook(filename), filename));
 
         private Workbook Track(Workbook workbook) { Open_.Add(workbook); return workbook; }
-        public IEnumerator<Workbook> GetEnumerator() => Open_.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public interface _Workbook
@@ -57,30 +52,27 @@ namespace Microsoft.Office.Interop.Excel
 
         internal Workbook(Workbooks owner, XLWorkbook book, string path)
         {
-            _owner = owner; Book = book; FullName = path;
+            _owner = owner; Book = book; _path = path;
             Sheets = new Sheets(this);
         }
 
-        public string FullName { get; private set; }
+        private string _path;
         public Sheets Sheets { get; }
-        public Sheets Worksheets => Sheets;
         public dynamic ActiveSheet => _active != null && Sheets.Contains(_active) ? _active : Sheets[1];
         internal void Activate(Worksheet sheet) => _active = sheet;
-
-        public void Save() => SaveAs(FullName);
 
         public void SaveAs(object Filename, object FileFormat = null, object Password = null, object WriteResPassword = null,
             object ReadOnlyRecommended = null, object CreateBackup = null, XlSaveAsAccessMode AccessMode = XlSaveAsAccessMode.xlNoChange,
             object ConflictResolution = null, object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null)
         {
             Book.SaveAs((string)Filename);
-            FullName = (string)Filename;
+            _path = (string)Filename;
         }
 
         /// <summary>Closes the workbook, saving it first when SaveChanges is true.</summary>
         public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
         {
-            if (SaveChanges is bool save && save) SaveAs(Filename as string ?? FullName);
+            if (SaveChanges is bool save && save) SaveAs(Filename as string ?? _path);
             _owner.Open_.Remove(this);
         }
     }
@@ -180,9 +172,9 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public enum RangeKind { Cells, Rows, Columns }
+    internal enum RangeKind { Cells, Rows, Columns }
 
-    public class Range : IEnumerable
+    public class Range
     {
         private readonly Worksheet _sheet;
         private readonly RangeKind _kind;
@@ -248,21 +240,31 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public object Value { get => Value2; set => Value2 = value; }
-        public object Text => First.GetFormattedString();
 
-        /// <summary>Like Ctrl+arrow: the last filled cell of the run that starts here, or the sheet's edge.</summary>
+        /// <summary>Like Ctrl+arrow: the last filled cell of the run that starts here, else the next filled cell, else the sheet's edge.</summary>
         public Range End(XlDirection direction)
         {
             int dr = direction == XlDirection.xlUp ? -1 : direction == XlDirection.xlDown ? 1 : 0;
             int dc = direction == XlDirection.xlToLeft ? -1 : direction == XlDirection.xlToRight ? 1 : 0;
+            var used = _sheet.Sheet.RangeUsed();
+            int maxRow = used?.LastRow().RowNumber() ?? 0, maxColumn = used?.LastColumn().ColumnNumber() ?? 0;
+            bool Inside(int row, int col) => row >= 1 && col >= 1 && row <= maxRow && col <= maxColumn;
+            bool Filled(int row, int col) => Inside(row, col) && !_sheet.Sheet.Cell(row, col).Value.IsBlank;
             int r = Row, c = Column;
-            bool Filled(int row, int col) => row >= 1 && col >= 1 && row <= Worksheet.MaxRows && col <= Worksheet.MaxColumns && !_sheet.Sheet.Cell(row, col).Value.IsBlank;
-            bool inRun = Filled(r, c) && Filled(r + dr, c + dc);
-            if (inRun) { while (Filled(r + dr, c + dc)) { r += dr; c += dc; } }
+            if (Filled(r, c) && Filled(r + dr, c + dc))
+            {
+                while (Filled(r + dr, c + dc)) { r += dr; c += dc; }
+            }
             else
             {
-                do { r += dr; c += dc; } while (r >= 1 && c >= 1 && r <= Worksheet.MaxRows && c <= Worksheet.MaxColumns && !Filled(r, c));
-                r = Math.Min(Math.Max(r, 1), Worksheet.MaxRows); c = Math.Min(Math.Max(c, 1), Worksheet.MaxColumns);
+                r = dr < 0 ? Math.Min(r - 1, maxRow) : r + dr;
+                c = dc < 0 ? Math.Min(c - 1, maxColumn) : c + dc;
+                while (Inside(r, c) && !Filled(r, c)) { r += dr; c += dc; }
+                if (!Inside(r, c))
+                {
+                    r = dr < 0 ? 1 : dr > 0 ? Worksheet.MaxRows : Row;
+                    c = dc < 0 ? 1 : dc > 0 ? Worksheet.MaxColumns : Column;
+                }
             }
             return new Range(_sheet, r, c, r, c);
         }
@@ -306,13 +308,6 @@ namespace Microsoft.Office.Interop.Excel
         {
             foreach (var col in _sheet.Sheet.Columns(Column, LastColumn)) col.AdjustToContents(Row, LastRow);
             return true;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            for (int r = Row; r <= LastRow; r++)
-                for (int c = Column; c <= LastColumn; c++)
-                    yield return new Range(_sheet, r, c, r, c);
         }
     }
 

@@ -158,7 +158,6 @@ namespace Autodesk.Revit.DB
     public class ParameterSet : List<Parameter>
     {
         public ParameterSet(IEnumerable<Parameter> parameters) : base(parameters) { }
-        public int Size => Count;
     }
 
     public class Element
@@ -173,7 +172,6 @@ namespace Autodesk.Revit.DB
         public virtual string Name { get; set; }
         public ElementId LevelId { get; internal set; } = ElementId.InvalidElementId;
         public Category Category => Document.Settings.Categories.get_Item(BuiltInCategory);
-        public bool IsValidObject => Document != null && Document.GetElement(Id) == this;
         public ParameterSet Parameters => new ParameterSet(ParameterList);
 
         public Parameter get_Parameter(BuiltInParameter parameter) => ParameterList.FirstOrDefault(p => p.Id.IntegerValue == (int)parameter);
@@ -250,14 +248,8 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class ElementSet : IEnumerable<Element>
-    {
-        private readonly List<Element> _items = new List<Element>();
-        public void Insert(Element element) => _items.Add(element);
-        public int Size => _items.Count;
-        public IEnumerator<Element> GetEnumerator() => _items.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
+    /// <summary>The elements a command was started on; the add-in is always started on none.</summary>
+    public class ElementSet { }
 
     public class Category
     {
@@ -289,7 +281,6 @@ namespace Autodesk.Revit.DB
         private readonly List<Category> _items = new List<Category>();
         public bool Insert(Category category) { if (Contains(category)) return false; _items.Add(category); return true; }
         public bool Contains(Category category) => category != null && _items.Any(c => c.Id == category.Id);
-        public int Size => _items.Count;
         public IEnumerator<Category> GetEnumerator() => _items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -313,7 +304,6 @@ namespace Autodesk.Revit.DB
         internal BindingMap(Document doc) { _doc = doc; }
 
         public bool Contains(Definition definition) => Items.Any(i => i.Key.Name == definition.Name);
-        public int Size => Items.Count;
         public DefinitionBindingMapIterator ForwardIterator() => new DefinitionBindingMapIterator(Items.ToList());
 
         public bool Insert(Definition definition, Binding binding)
@@ -343,7 +333,6 @@ namespace Autodesk.Revit.DB
         private int _index = -1;
         internal DefinitionBindingMapIterator(List<KeyValuePair<Definition, ElementBinding>> items) { _items = items; }
         public bool MoveNext() => ++_index < _items.Count;
-        public void Reset() => _index = -1;
         public Definition Key => _items[_index].Key;
         public Binding Current => _items[_index].Value;
     }
@@ -375,7 +364,6 @@ namespace Autodesk.Revit.DB
             }
         }
         public DefinitionGroups Groups { get; }
-        public string Filename => Path;
     }
 
     public class DefinitionGroups : IEnumerable<DefinitionGroup>
@@ -425,13 +413,12 @@ namespace Autodesk.Revit.DB
     public class Transaction : IDisposable
     {
         private readonly Document _doc;
-        private string _name;
         private TransactionStatus _status = TransactionStatus.Uninitialized;
 
         public Transaction(Document document) { _doc = document; }
-        public Transaction(Document document, string name) : this(document) { _name = name; }
+        public Transaction(Document document, string name) : this(document) { }
 
-        public TransactionStatus Start(string name) { _name = name; return Start(); }
+        public TransactionStatus Start(string name) => Start();
         public TransactionStatus Start()
         {
             if (_status == TransactionStatus.Started || _doc.Open != null) throw new InvalidOperationException("A transaction is already open.");
@@ -452,8 +439,6 @@ namespace Autodesk.Revit.DB
             for (int i = undo.Count - 1; i >= 0; i--) undo[i]();
             return _status = TransactionStatus.RolledBack;
         }
-        public TransactionStatus GetStatus() => _status;
-        public string GetName() => _name;
         public void Dispose() { if (_status == TransactionStatus.Started) RollBack(); }
     }
 
@@ -473,11 +458,7 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfCategoryId(ElementId categoryId) => OfCategory((BuiltInCategory)categoryId.IntegerValue);
         public FilteredElementCollector OfClass(Type type) { _elements = _elements.Where(type.IsInstanceOfType); return this; }
         public FilteredElementCollector WhereElementIsNotElementType() { _elements = _elements.Where(e => !(e is ElementType)); return this; }
-        public FilteredElementCollector WhereElementIsElementType() { _elements = _elements.Where(e => e is ElementType); return this; }
         public IList<Element> ToElements() => _elements.ToList();
-        public IList<ElementId> ToElementIds() => _elements.Select(e => e.Id).ToList();
-        public Element FirstElement() => _elements.FirstOrDefault();
-        public int GetElementCount() => _elements.Count();
         public IEnumerator<Element> GetEnumerator() => _elements.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public void Dispose() { }
@@ -499,8 +480,6 @@ namespace Autodesk.Revit.DB
         public Settings Settings { get; } = new Settings();
         public BindingMap ParameterBindings { get; }
         public string PathName { get; internal set; } = "";
-        public string Title => Path.GetFileNameWithoutExtension(PathName);
-        public bool IsModifiable => Open != null;
         public ProjectInfo ProjectInformation => _elements.OfType<ProjectInfo>().FirstOrDefault();
         internal IEnumerable<Element> Elements => _elements;
 
@@ -585,6 +564,5 @@ namespace Autodesk.Revit.ApplicationServices
             string.IsNullOrEmpty(SharedParametersFilename) || !File.Exists(SharedParametersFilename) ? null : new DefinitionFile(SharedParametersFilename);
 
         public Document OpenDocumentFile(string path) => Document.Load(this, path);
-        public Document NewProjectDocument() => new Document(this);
     }
 }

@@ -32,7 +32,6 @@ namespace Autodesk.Revit.DB
         internal ScheduleDefinition(Document document, ElementId categoryId) { _doc = document; CategoryId = categoryId; }
 
         public ElementId CategoryId { get; }
-        public int GetFieldCount() => Fields.Count;
 
         public IList<SchedulableField> GetSchedulableFields()
         {
@@ -63,7 +62,6 @@ namespace Autodesk.Revit.DB
 
         public IList<ScheduleFieldId> GetFieldOrder() => Fields.Select(f => f.FieldId).ToList();
         public ScheduleField GetField(ScheduleFieldId fieldId) => Fields.FirstOrDefault(f => f.FieldId.IntegerValue == fieldId.IntegerValue);
-        public ScheduleField GetField(int index) => Fields[index];
     }
 
     public class ScheduleFieldId

@@ -26,9 +26,7 @@ namespace Autodesk.Revit.UI.Selection
 {
     public class Selection
     {
-        private ICollection<ElementId> _ids = new List<ElementId>();
-        public ICollection<ElementId> GetElementIds() => _ids.ToList();
-        public void SetElementIds(ICollection<ElementId> elementIds) => _ids = elementIds.ToList();
+        public void SetElementIds(ICollection<ElementId> elementIds) => Console.WriteLine($"[Revit] selects elements {string.Join(", ", elementIds)}");
     }
 }
 
@@ -96,13 +94,11 @@ namespace Autodesk.Revit.UI
 
     public abstract class RibbonItemData
     {
-        protected RibbonItemData(string name, string text) { Name = name; Text = text; }
-        public string Name { get; }
+        protected RibbonItemData(string name, string text) { Text = text; }
         public string Text { get; set; }
         public string ToolTip { get; set; }
         /// <summary>An image source in Revit; the stand-in keeps whatever it is given.</summary>
         public object LargeImage { get; set; }
-        public object Image { get; set; }
     }
 
     public class PulldownButtonData : RibbonItemData
@@ -114,22 +110,19 @@ namespace Autodesk.Revit.UI
     {
         public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text)
         {
-            AssemblyName = assemblyName; ClassName = className;
+            ClassName = className;
         }
-        public string AssemblyName { get; }
         public string ClassName { get; }
     }
 
     public abstract class RibbonItem
     {
-        public string Name { get; internal set; }
         public string ItemText { get; set; }
         public string ToolTip { get; set; }
     }
 
     public class PushButton : RibbonItem
     {
-        public string AssemblyName { get; internal set; }
         public string ClassName { get; internal set; }
     }
 
@@ -138,7 +131,7 @@ namespace Autodesk.Revit.UI
         private readonly List<PushButton> _buttons = new List<PushButton>();
         public PushButton AddPushButton(PushButtonData data)
         {
-            var button = new PushButton { Name = data.Name, ItemText = data.Text, ToolTip = data.ToolTip, AssemblyName = data.AssemblyName, ClassName = data.ClassName };
+            var button = new PushButton { ItemText = data.Text, ToolTip = data.ToolTip, ClassName = data.ClassName };
             _buttons.Add(button);
             return button;
         }
@@ -153,10 +146,8 @@ namespace Autodesk.Revit.UI
 
         public RibbonItem AddItem(RibbonItemData data)
         {
-            RibbonItem item = data is PulldownButtonData
-                ? new PulldownButton()
-                : new PushButton { AssemblyName = ((PushButtonData)data).AssemblyName, ClassName = ((PushButtonData)data).ClassName };
-            item.Name = data.Name; item.ItemText = data.Text; item.ToolTip = data.ToolTip;
+            RibbonItem item = data is PulldownButtonData ? new PulldownButton() : (RibbonItem)new PushButton { ClassName = ((PushButtonData)data).ClassName };
+            item.ItemText = data.Text; item.ToolTip = data.ToolTip;
             _items.Add(item);
             return item;
         }
