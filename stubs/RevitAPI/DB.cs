@@ -199,7 +199,7 @@ namespace Autodesk.Revit.DB
 
     public class Level : Element
     {
-        public double Elevation { get; set; }
+        public double Elevation => get_Parameter(BuiltInParameter.LEVEL_ELEV)?.AsDouble() ?? 0;
     }
 
     public class FamilyInstance : Element

@@ -53,7 +53,7 @@ namespace Autodesk.Revit.DB
 
             foreach (var l in dto.Levels)
             {
-                var level = doc.AddElement(new Level { Id = new ElementId(l.Id), UniqueId = l.UniqueId, Name = l.Name, BuiltInCategory = BuiltInCategory.OST_Levels, Elevation = l.Elevation });
+                var level = doc.AddElement(new Level { Id = new ElementId(l.Id), UniqueId = l.UniqueId, Name = l.Name, BuiltInCategory = BuiltInCategory.OST_Levels });
                 level.AddParameter(new Definition("Name", SpecTypeId.String.Text), StorageType.String, new ElementId(BuiltInParameter.DATUM_TEXT), l.Name, true);
                 level.AddParameter(new Definition("Elevation", SpecTypeId.Number), StorageType.Double, new ElementId(BuiltInParameter.LEVEL_ELEV), l.Elevation, true);
             }
@@ -91,14 +91,11 @@ namespace Autodesk.Revit.DB
                 var definition = new ExternalDefinition(b.Name, new ForgeTypeId(b.Type), b.Guid);
                 var categories = new CategorySet();
                 foreach (var c in b.Categories) categories.Insert(doc.Settings.Categories.get_Item(Enum.Parse<BuiltInCategory>(c)));
-                doc.ParameterBindings.Items.Add(new KeyValuePair<Definition, ElementBinding>(definition, new InstanceBinding(categories)));
-                var paramElement = doc.AddElement(new SharedParameterElement { Name = b.Name });
-                foreach (var element in doc._elements.Where(el => categories.Contains(el.Category)).ToList())
-                {
-                    var saved = element.LookupParameter(b.Name);
-                    if (saved != null) element.ParameterList.Remove(saved);
-                    element.AddParameter(definition, SpecTypeId.StorageOf(definition.GetDataType()), paramElement.Id, saved?.Value);
-                }
+                // The file's values of a bound parameter are kept across the binding, which adds it anew.
+                var saved = doc._elements.Where(el => categories.Contains(el.Category)).Select(el => el.LookupParameter(b.Name)).Where(p => p != null).ToList();
+                foreach (var p in saved) p.Element.ParameterList.Remove(p);
+                doc.ParameterBindings.Insert(definition, new InstanceBinding(categories));
+                foreach (var p in saved) p.Element.LookupParameter(b.Name).Value = p.Value;
             }
 
             foreach (var s in dto.Schedules)
