@@ -58,7 +58,6 @@ namespace Autodesk.Revit.DB
                 level.AddParameter(new Definition("Elevation", SpecTypeId.Number), StorageType.Double, new ElementId(BuiltInParameter.LEVEL_ELEV), l.Elevation, true);
             }
 
-            var shared = new Dictionary<string, Parameter>();
             foreach (var e in dto.Elements.Where(e => e.Class != nameof(SharedParameterElement)))
             {
                 var type = typeof(Element).Assembly.GetTypes().FirstOrDefault(t => t.Name == e.Class && typeof(Element).IsAssignableFrom(t)) ?? typeof(Element);
