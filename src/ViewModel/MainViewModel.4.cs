@@ -134,7 +134,7 @@ namespace MiroVel.ViewModel
                                 // the model are kept. The check reads GFA_Definition, not
                                 // UpdatedGFA_Definition, so when several rules match one area,
                                 // each writes in turn and the last one's value remains.
-                                if (rule.GfaType != "" && areaObject.GFA_Definition == "")
+                                if (rule.GfaType != "" && string.IsNullOrEmpty(areaObject.GFA_Definition))
                                 {
 
                                     var elementId = new ElementId(areaObject.ID);
@@ -148,7 +148,7 @@ namespace MiroVel.ViewModel
                                 }
                                 // The concession definition follows the same rule: it is filled
                                 // only when blank, and a later matching rule writes again.
-                                if (rule.ConcessionType != "" && areaObject.GFA_Concession_Definition == "")
+                                if (rule.ConcessionType != "" && string.IsNullOrEmpty(areaObject.GFA_Concession_Definition))
                                 {
                                     var elementId = new ElementId(areaObject.ID);
                                     var element = ExportCommand.doc.GetElement(elementId);

@@ -219,6 +219,13 @@ namespace Autodesk.Revit.DB
     {
         public Level Level => Document.GetElement(LevelId) as Level;
         public string Number => get_Parameter(BuiltInParameter.ROOM_NUMBER)?.AsString();
+
+        /// <summary>As in Revit, a room's or area's name is its ROOM_NAME followed by its number.</summary>
+        public override string Name
+        {
+            get => $"{get_Parameter(BuiltInParameter.ROOM_NAME)?.AsString()} {Number}";
+            set => get_Parameter(BuiltInParameter.ROOM_NAME)?.Set(value);
+        }
     }
 
     public class AreaScheme : Element { }
@@ -521,15 +528,7 @@ namespace Autodesk.Revit.DB
 
 namespace Autodesk.Revit.DB.Architecture
 {
-    public class Room : SpatialElement
-    {
-        /// <summary>As in Revit, a room's name is its ROOM_NAME followed by its number.</summary>
-        public override string Name
-        {
-            get => $"{get_Parameter(BuiltInParameter.ROOM_NAME)?.AsString()} {Number}";
-            set => get_Parameter(BuiltInParameter.ROOM_NAME)?.Set(value);
-        }
-    }
+    public class Room : SpatialElement { }
 
     public class Stairs : Element { }
 }

@@ -66,7 +66,7 @@ namespace Autodesk.Revit.DB
                 element.UniqueId = e.UniqueId;
                 element.BuiltInCategory = e.Category == null ? BuiltInCategory.INVALID_VALUE : Enum.Parse<BuiltInCategory>(e.Category);
                 element.LevelId = e.Level.HasValue ? new ElementId(e.Level.Value) : ElementId.InvalidElementId;
-                if (!(element is Architecture.Room)) element.Name = e.Name;
+                if (!(element is SpatialElement)) element.Name = e.Name;
                 doc.AddElement(element);
                 if (element is FamilyInstance fi)
                 {
@@ -132,7 +132,7 @@ namespace Autodesk.Revit.DB
                 var fi = e as FamilyInstance;
                 var item = new ElementDto
                 {
-                    Id = e.Id.IntegerValue, UniqueId = e.UniqueId, Class = e.GetType().Name, Name = e is Architecture.Room ? null : e.Name,
+                    Id = e.Id.IntegerValue, UniqueId = e.UniqueId, Class = e.GetType().Name, Name = e is SpatialElement ? null : e.Name,
                     Category = e.BuiltInCategory == BuiltInCategory.INVALID_VALUE ? null : e.BuiltInCategory.ToString(),
                     Level = e.LevelId == ElementId.InvalidElementId ? (int?)null : e.LevelId.IntegerValue,
                     Family = type?.FamilyName, Type = type?.Name, StructuralType = fi?.StructuralType.ToString(),

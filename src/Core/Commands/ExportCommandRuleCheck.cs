@@ -3,7 +3,8 @@
  * records, then opens the rule-checking window. The rule-check command's Execute first runs
  * ExportCommand, which only stores the active document in its own static field. It then calls
  * CheckRulesExcute, which builds the list with AreaObjectsCreator, keeps it in areaObjects and
- * shows Window1. ExportCommand holds an identical AreaObjectsCreator, so a change to the
+ * shows it in Window1's Area Tools tab.
+ * ExportCommand holds an identical AreaObjectsCreator, so a change to the
  * extraction rules applies to both copies. ParameterDefinition describes a project parameter by
  * name, spec type, categories and allowed values.
  */
@@ -87,8 +88,7 @@ namespace MiroVel.Core.Commands
             }
         }
         /// <summary>
-        /// Null until CheckRulesExcute fills it. Window1 is built from the command data only and is
-        /// not given this list.
+        /// Null until CheckRulesExcute fills it. Window1 lists it on its Area Tools tab.
         /// </summary>
         public List<AreaObject> areaObjects { get; set; }
 
@@ -104,6 +104,7 @@ namespace MiroVel.Core.Commands
                 // Show opens the window modeless, so this returns at once and the command ends
                 // while the window stays open.
                 window.Show();
+                window.PopulateGridView("AreaToolsTab", areaObjects);
             }
             catch (Exception ex)
             {

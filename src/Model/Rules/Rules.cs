@@ -29,7 +29,7 @@ namespace MiroVel.Model.Rules
         public readonly List<RulesClass> GFAConcessionMustContainRulesClassList;
         /// <summary>
         /// An area disregarded from GFA must name the concession that disregards it, so each
-        /// exempt GFA definition paired with an empty concession is forbidden.
+        /// exempt GFA definition paired with an empty or unset (null) concession is forbidden.
         /// </summary>
         public readonly List<RulesClass> GFADefinitionRulesClassList;
         /// <summary>
@@ -48,7 +48,7 @@ namespace MiroVel.Model.Rules
                 new RulesClass(parameters.HotelBOHConcessionValue, "BUD-GBP-GFA-Function_of_Area")
             };
             GFADefinitionRulesClassList = parameters.DomExemptAreavalues.Concat(parameters.NonDomExemptAreavalues)
-                .Select(gfaType => new RulesClass(gfaType, "")).ToList();
+                .SelectMany(gfaType => new[] { new RulesClass(gfaType, ""), new RulesClass(gfaType, null) }).ToList();
             GFAConcessionDefinitionRulesClassList = parameters.autofillGFAConcessionDefinitionValue
                 .Select(concession => new RulesClass(concession, concession)).ToList();
         }

@@ -790,7 +790,7 @@ namespace MiroVel.UI.Windows
                 case "SlabTab":
                     dataObject = CreateSlabObjects();
                     break;
-                case "Area Tools":
+                case "AreaToolsTab":
                     dataObject = AreaObjectsCreator();
                     break;
                 case "Sanitary Fitments Tool":

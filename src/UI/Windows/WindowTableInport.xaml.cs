@@ -350,7 +350,7 @@ namespace MiroVel.UI.Windows
                         // Column 1 will hold each element's UniqueId, the key the import uses to
                         // find the element, so it is hidden rather than left out.
                         sheet.Columns[1].Hidden = true;
-                        sheet.Cells[1, 2] = "Element ID";
+                        sheet.Cells[2, 2] = "Element ID";
                         // Parameter columns start at 3 because columns 1 and 2 hold the UniqueId
                         // and the integer id.
                         int colIndex = 3;
