@@ -23,6 +23,8 @@ namespace MiroVel.ViewModel
     {
         public void Excute()
         {
+            Microsoft.Office.Interop.Excel.Application appE = null;
+            Microsoft.Office.Interop.Excel.Workbook workbook = null;
             try
             {
 
@@ -45,11 +47,16 @@ namespace MiroVel.ViewModel
                 {
                     filePath = openFileDialog.FileName;
                 }
+                else
+                {
+                    // A cancelled dialog ends the run before Excel is started.
+                    return;
+                }
                 #endregion
                 // Only the first sheet is read, and only its used range, so row and col are the
                 // used range's height and width.
-                Microsoft.Office.Interop.Excel.Application appE = new Microsoft.Office.Interop.Excel.Application();
-                Microsoft.Office.Interop.Excel.Workbook workbook = appE.Workbooks.Open(filePath);
+                appE = new Microsoft.Office.Interop.Excel.Application();
+                workbook = appE.Workbooks.Open(filePath);
                 Microsoft.Office.Interop.Excel._Worksheet sheet = workbook.Sheets[1];
                 Microsoft.Office.Interop.Excel.Range range = sheet.UsedRange;
 
@@ -75,11 +82,11 @@ namespace MiroVel.ViewModel
                         if (range.Cells[rw, c] != null && (range.Cells[rw, c]).Value2 != null)
                         {
                             if ((range.Cells[rw, c]).Value2.ToString() == "Input"
-                                && (range.Cells[rw, c + 1]).Value2.ToString() == "Autofill"
-                                && (range.Cells[rw, c + 2]).Value2.ToString() == "Autofill"
-                                && (range.Cells[rw + 1, c]).Value2.ToString() == "Room"
-                                && (range.Cells[rw + 1, c + 1]).Value2.ToString() == "GFA Definition"
-                                && (range.Cells[rw + 1, c + 2]).Value2.ToString() == "GFA Concession Definition")
+                                && (range.Cells[rw, c + 1]).Value2?.ToString() == "Autofill"
+                                && (range.Cells[rw, c + 2]).Value2?.ToString() == "Autofill"
+                                && (range.Cells[rw + 1, c]).Value2?.ToString() == "Room"
+                                && (range.Cells[rw + 1, c + 1]).Value2?.ToString() == "GFA Definition"
+                                && (range.Cells[rw + 1, c + 2]).Value2?.ToString() == "GFA Concession Definition")
                             {
                                 RowStart = rw + 2;
                                 colstart = c;
@@ -102,23 +109,24 @@ namespace MiroVel.ViewModel
                             // rows are all applied in sheet order.
                             for (int i = RowStart; i <= row; i++)
                             {
-                                // The room cell's lowercased text is used as a regex pattern
+                                // The room cell's lowercased text, taken literally, is matched
                                 // between word boundaries, so "lobby" matches "Main Lobby 1" but
-                                // not "Lobbyist".
-                                if (Regex.IsMatch(roomsAndAreaElement.Name.ToLower(), @"\b" + (range.Cells[i, colstart].Value2.ToString().ToLower()) + @"\b",
+                                // not "Lobbyist". A row with an empty room cell matches nothing.
+                                if (range.Cells[i, colstart].Value2 != null && Regex.IsMatch(roomsAndAreaElement.Name.ToLower(), @"\b" + Regex.Escape(range.Cells[i, colstart].Value2.ToString().ToLower()) + @"\b",
                 RegexOptions.IgnoreCase | RegexOptions.Singleline))
                                 {
 
                                     // The GFA definition is written only when the cell text is on
-                                    // the domestic or the non-domestic exempt list.
-                                    if (Parameters.DomExemptAreavalues.Contains((range.Cells[i, colinput].Value2).ToString()) || Parameters.NonDomExemptAreavalues.Contains((range.Cells[i, colinput].Value2).ToString()))
+                                    // the domestic or the non-domestic exempt list; an empty cell
+                                    // is on neither.
+                                    if (Parameters.DomExemptAreavalues.Contains((range.Cells[i, colinput].Value2)?.ToString()) || Parameters.NonDomExemptAreavalues.Contains((range.Cells[i, colinput].Value2)?.ToString()))
                                     {
                                         SetPara(roomsAndAreaElement, "BUD-GBP-GFA-GFA_Definition", (range.Cells[i, colinput].Value2).ToString());
                                     }
 
                                     // The concession value is written only when it is on the
                                     // autofill concession list.
-                                    if (Parameters.autofillGFAConcessionDefinitionValue.Contains((range.Cells[i, colautofill1].Value2).ToString()) || Parameters.autofillGFAConcessionDefinitionValue.Contains((range.Cells[i, colautofill1].Value2).ToString()))
+                                    if (Parameters.autofillGFAConcessionDefinitionValue.Contains((range.Cells[i, colautofill1].Value2)?.ToString()) || Parameters.autofillGFAConcessionDefinitionValue.Contains((range.Cells[i, colautofill1].Value2)?.ToString()))
                                     {
                                         SetPara(roomsAndAreaElement, "BUD-GBP-GFA-GFA_Concession_Definition", (range.Cells[i, colautofill1].Value2).ToString());
                                     }
@@ -133,6 +141,12 @@ namespace MiroVel.ViewModel
                 // Excel, sheet and parameter errors all end here as a message, and nothing is
                 // rethrown.
                 TaskDialog.Show("Error Message", ex.Message.ToString());
+            }
+            finally
+            {
+                // Whether the run ends well or not, the workbook is closed unsaved and Excel quit.
+                workbook?.Close(false);
+                appE?.Quit();
             }
         }
     }

@@ -30,11 +30,12 @@ namespace MiroVel.ViewModel
         /// <summary>
         /// Changes to a Revit model must happen inside an open transaction, so the transaction is
         /// started on the element's own document before any parameter is set. If no parameter name
-        /// matches, the transaction still commits, with nothing changed.
+        /// matches, the transaction still commits, with nothing changed. When a set throws,
+        /// disposing the transaction rolls it back, so none is left open on the document.
         /// </summary>
         public void SetPara(Element ar, string strParaName, string strSetValue)
         {
-            Transaction transaction = new Transaction(ar.Document);
+            using Transaction transaction = new Transaction(ar.Document);
             transaction.Start("enter value the remark");
             foreach (Parameter p2 in ar.Parameters)
             {
@@ -69,9 +70,12 @@ namespace MiroVel.ViewModel
                 fileName = saveFile.FileName;
                 //Creat a excel file
                 var ExcelApp = new Microsoft.Office.Interop.Excel.Application();
+                Workbook ExcelWorkBook = null;
+                try
+                {
                 // Passing Missing.Value lets Excel create the workbook from its default template,
                 // so sheet 1 exists for the next line.
-                Workbook ExcelWorkBook = ExcelApp.Workbooks.Add(System.Reflection.Missing.Value);
+                ExcelWorkBook = ExcelApp.Workbooks.Add(System.Reflection.Missing.Value);
                 //Get first excel work sheet where we willl be adding the data
                 _Worksheet ExcelworkSheet = (_Worksheet)ExcelWorkBook.Sheets[1];
                 Range excelRange = (Range)ExcelworkSheet.UsedRange;
@@ -217,6 +221,14 @@ namespace MiroVel.ViewModel
                 // Excel application instance started for this export.
                 ExcelWorkBook.Close(Type.Missing, Type.Missing, Type.Missing);
                 ExcelApp.Quit();
+                }
+                catch
+                {
+                    // A failed export closes the workbook unsaved and quits Excel as well.
+                    ExcelWorkBook?.Close(false);
+                    ExcelApp.Quit();
+                    throw;
+                }
             }
 
         }

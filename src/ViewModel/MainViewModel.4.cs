@@ -30,6 +30,8 @@ namespace MiroVel.ViewModel
         /// </summary>
         public void AutofillExcute()
         {
+            Excel.Application excelApp = null;
+            Excel.Workbook excelWorkBook = null;
             try
             {
                 Model.Parameters.Parameters parameters = new Model.Parameters.Parameters();
@@ -45,8 +47,8 @@ namespace MiroVel.ViewModel
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     filename = dlg.FileName;
-                    Excel.Application excelApp = new Excel.Application();
-                    Excel.Workbook excelWorkBook = excelApp.Workbooks.Open(filename);
+                    excelApp = new Excel.Application();
+                    excelWorkBook = excelApp.Workbooks.Open(filename);
                     Excel._Worksheet excelWorkSheet = excelWorkBook.Sheets[1];
                     Excel.Range excelRange = excelWorkSheet.UsedRange;
 
@@ -109,8 +111,8 @@ namespace MiroVel.ViewModel
                         for (int ix = valueFinder; ix <= rowCount; ix++)
                         {
                             // Empty cells become empty strings, so every row down to the end of
-                            // the used range yields a rule, and blank fields are skipped by the
-                            // checks below.
+                            // the used range yields a rule, and blank fields, the room name among
+                            // them, are skipped by the checks below.
                             string name = excelRange.Cells[ix, RoomNameIndex].Value2 == null ? "" : excelRange.Cells[ix, RoomNameIndex].Value2.ToString();
                             string GFA_def = excelRange.Cells[ix, AreaDefIndex].Value2 == null ? "" : excelRange.Cells[ix, AreaDefIndex].Value2.ToString();
                             string GFA_con = excelRange.Cells[ix, ConcessionDefIndex].Value2 == null ? "" : excelRange.Cells[ix, ConcessionDefIndex].Value2.ToString();
@@ -125,10 +127,10 @@ namespace MiroVel.ViewModel
                     {
                         foreach (var rule in rules)
                         {
-                            // The room name is matched as a whole word anywhere in the area name,
-                            // ignoring case. For example, the rule Store matches the area Store 01
-                            // but not Storeroom.
-                            if (Regex.IsMatch(areaObject.Name.ToLower(), @"\b" + rule.RoomName.ToLower() + @"\b", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+                            // The room name is matched literally as a whole word anywhere in the
+                            // area name, ignoring case. For example, the rule Store matches the
+                            // area Store 01 but not Storeroom.
+                            if (rule.RoomName != "" && Regex.IsMatch(areaObject.Name.ToLower(), @"\b" + Regex.Escape(rule.RoomName.ToLower()) + @"\b", RegexOptions.Singleline | RegexOptions.IgnoreCase))
                             {
                                 // Only a blank stored definition is filled, so values already in
                                 // the model are kept. The check reads GFA_Definition, not
@@ -156,9 +158,9 @@ namespace MiroVel.ViewModel
                                     areaObject.UpdatedGFA_Concession_Definition = rule.ConcessionType;
                                 }
                                 // An area is listed once it carries any recorded update, which may
-                                // come from an earlier matching rule, and each further matching
-                                // rule adds it again.
-                                if ((areaObject.UpdatedGFA_Definition != "" && areaObject.UpdatedGFA_Definition != null) || (areaObject.UpdatedGFA_Concession_Definition != "" && areaObject.UpdatedGFA_Concession_Definition != null) || (areaObject.UpdatedFunction_of_Area != "" && areaObject.UpdatedFunction_of_Area != null))
+                                // come from an earlier matching rule; a further matching rule does
+                                // not list it again.
+                                if (((areaObject.UpdatedGFA_Definition != "" && areaObject.UpdatedGFA_Definition != null) || (areaObject.UpdatedGFA_Concession_Definition != "" && areaObject.UpdatedGFA_Concession_Definition != null) || (areaObject.UpdatedFunction_of_Area != "" && areaObject.UpdatedFunction_of_Area != null)) && !updatedAreaObjects.Contains(areaObject))
                                 {
                                     updatedAreaObjects.Add(areaObject);
                                 }
@@ -178,6 +180,12 @@ namespace MiroVel.ViewModel
             catch (Exception ex)
             {
                 Autodesk.Revit.UI.TaskDialog.Show("Error Message", ex.Message.ToString());
+            }
+            finally
+            {
+                // Whether the run ends well or not, the workbook is closed unsaved and Excel quit.
+                excelWorkBook?.Close(false);
+                excelApp?.Quit();
             }
         }
     }

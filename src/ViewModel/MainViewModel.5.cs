@@ -28,6 +28,8 @@ namespace MiroVel.ViewModel
     {
         public void ExcuteCheckRules2()
         {
+            Microsoft.Office.Interop.Excel.Application app = null;
+            Microsoft.Office.Interop.Excel.Workbook workbook = null;
             try
             {
                 // Each cell value is checked against the allowed-value lists held by this instance
@@ -47,9 +49,9 @@ namespace MiroVel.ViewModel
                 {
                     fileName = openFileDialog.FileName;
 
-                    Microsoft.Office.Interop.Excel.Application app =
+                    app =
                     new Microsoft.Office.Interop.Excel.Application();
-                    Microsoft.Office.Interop.Excel.Workbook workbook =
+                    workbook =
                     app.Workbooks.Open(fileName);
                     Microsoft.Office.Interop.Excel._Worksheet worksheet =
                     workbook.Sheets[1];
@@ -109,9 +111,9 @@ namespace MiroVel.ViewModel
                             {
 
                                 // The cell text is wrapped in word boundaries, so a rule "office"
-                                // matches "Main Office 2" but not "Offices". The cell text is used
-                                // as the pattern just as it is written.
-                                if (System.Text.RegularExpressions.Regex.IsMatch(element.Name.ToLower(), ("\\b" + (range.Cells[i, ii].Value2.ToString().ToLower()) + ("\\b")), System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline))
+                                // matches "Main Office 2" but not "Offices". The cell text is
+                                // matched literally, and a row with an empty name matches nothing.
+                                if (range.Cells[i, ii].Value2 != null && System.Text.RegularExpressions.Regex.IsMatch(element.Name.ToLower(), ("\\b" + System.Text.RegularExpressions.Regex.Escape(range.Cells[i, ii].Value2.ToString().ToLower()) + ("\\b")), System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline))
                                 {
                                     if (range.Cells[i, jj].Value2 != null)
                                     {
@@ -156,6 +158,12 @@ namespace MiroVel.ViewModel
             catch (Exception ex)
             {
                 TaskDialog.Show("Error Message", ex.Message.ToString());
+            }
+            finally
+            {
+                // Whether the run ends well or not, the workbook is closed unsaved and Excel quit.
+                workbook?.Close(false);
+                app?.Quit();
             }
 
         }

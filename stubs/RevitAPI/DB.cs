@@ -146,6 +146,9 @@ namespace Autodesk.Revit.DB
         public bool Set(int value) => SetValue(StorageType.Integer, value);
         public bool Set(double value) => SetValue(StorageType.Double, value);
         public bool Set(ElementId value) => SetValue(StorageType.ElementId, value);
+        /// <summary>Reads display text as AsValueString writes it; here display and internal units are one.</summary>
+        public bool SetValueString(string valueString) =>
+            StorageType == StorageType.Double && double.TryParse(valueString, NumberStyles.Float, CultureInfo.InvariantCulture, out double value) && Set(value);
 
         private bool SetValue(StorageType type, object value)
         {
@@ -183,8 +186,16 @@ namespace Autodesk.Revit.DB
         {
             var parameter = new Parameter(this, definition, storageType, id, isReadOnly) { Value = value };
             ParameterList.Add(parameter);
+            if (id.IntegerValue < (int)BuiltInParameter.INVALID) LabelUtils.Labels[(BuiltInParameter)id.IntegerValue] = definition.Name;
             return parameter;
         }
+    }
+
+    /// <summary>The display labels of built-in parameters: the names the models opened so far give them.</summary>
+    public static class LabelUtils
+    {
+        internal static readonly Dictionary<BuiltInParameter, string> Labels = new Dictionary<BuiltInParameter, string>();
+        public static string GetLabelFor(BuiltInParameter parameter) => Labels.TryGetValue(parameter, out var label) ? label : "";
     }
 
     public class ElementType : Element

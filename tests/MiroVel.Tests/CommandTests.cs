@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using MiroVel.Core.Commands;
+using MiroVel.Model.Report;
+using MiroVel.UI.Windows;
 using MiroVel.ViewModel;
 using Xunit;
 
@@ -37,6 +42,31 @@ namespace MiroVel.Tests
             Assert.Equal(22, Fields(Schedule(doc, "Structural Framing Schedule")).Count);
             Assert.Contains("Top Constraint", Fields(Schedule(doc, "Wall Schedule")));
             Assert.Contains("Default Thickness", Fields(Schedule(doc, "Floors Schedule")));
+        }
+
+        [Fact]
+        public void Intialisation_KeepsTheDefinitionsOfAnExistingDefaultSharedParameterFile()
+        {
+            string saved = Environment.GetEnvironmentVariable("XDG_DOCUMENTS_DIR");
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateTempSubdirectory().FullName);
+            try
+            {
+                string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SharedParameters.txt");
+                var guid = Guid.NewGuid();
+                File.WriteAllLines(file, new[] { "*META\tVERSION\tMINVERSION", "META\t2\t1", "GROUP\t1\tDefault Group",
+                    $"PARAM\t{guid}\tBeam_Mark\t{SpecTypeId.String.Text.TypeId}\tDefault Group\t1" });
+                Document doc = TestModel.Open();
+                doc.Application.SharedParametersFilename = null;
+
+                TestModel.Run(new ExportCommandInitialize(), doc);
+
+                Assert.Contains(guid.ToString(), File.ReadAllText(file));
+                Assert.Equal(guid, doc.GetElement(new ElementId(301)).LookupParameter("Beam_Mark").GUID);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", saved);
+            }
         }
 
         [Fact]
@@ -86,6 +116,24 @@ namespace MiroVel.Tests
             Assert.Equal("Yes", office.FS_Stair_Scissors_Stair);
             Assert.Equal(0.5, areas[2].Apportionment_Factor);
             Assert.Equal("02.3 AHU room", areas[2].GFA_Concession_Definition);
+
+            var changed = new List<string>();
+            Assert.IsAssignableFrom<INotifyPropertyChanged>(office).PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            office.IsHighlighted = true;
+            Assert.Equal(new[] { "IsHighlighted" }, changed);
+        }
+
+        [Fact]
+        public void CheckRules_LabelHelpersMatchTheSharedParameterNames()
+        {
+            var door = DoorObject.SetTheValueBasedOnAttributeName(new DoorObject(), "Fitted", "BUD-GBP-FS-MOE-Exit_Door_Smoke_Seal");
+            DoorObject.SetTheValueBasedOnAttributeName(door, 1.2, "BUD-GBP-FS-MOE-Exit_Route_Width");
+            var level = LevelObject.SetTheValueBasedOnAttributeName(new LevelObject(), "Level 1", "BUD-GBP-Level-Parent_Level");
+
+            Assert.Equal("Fitted", door.Exit_Door_Smoke_Seal);
+            Assert.Equal(1.2, door.Exit_Route_Width);
+            Assert.Equal("Level 1", level.Parent_Level);
+            Assert.Equal("BUD-GBP-GFA-GFA_Definition", AreaObject.GetTheValueOfDisplayAttribute(new AreaObject(), "GFA_Definition"));
         }
 
         [Fact]

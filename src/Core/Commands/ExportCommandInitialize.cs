@@ -196,15 +196,16 @@ namespace MiroVel.Core.Commands
             // If no shared parameters file is set, use a default one.
             if (string.IsNullOrEmpty(sharedParamFile) || !File.Exists(sharedParamFile))
             {
-                // Create a new shared parameter file if it doesn't exist
+                // Create a new shared parameter file if it doesn't exist; an existing one keeps its definitions
                 string defaultSharedParamPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SharedParameters.txt");
-                using (StreamWriter writer = new StreamWriter(defaultSharedParamPath, false))
-                {
-                    writer.WriteLine("# This is a Revit shared parameter file.");
-                    writer.WriteLine("# Do not edit manually.");
-                    writer.WriteLine("*META\tVERSION\tMINVERSION");
-                    writer.WriteLine("META\t2\t1");
-                }
+                if (!File.Exists(defaultSharedParamPath))
+                    using (StreamWriter writer = new StreamWriter(defaultSharedParamPath, false))
+                    {
+                        writer.WriteLine("# This is a Revit shared parameter file.");
+                        writer.WriteLine("# Do not edit manually.");
+                        writer.WriteLine("*META\tVERSION\tMINVERSION");
+                        writer.WriteLine("META\t2\t1");
+                    }
 
                 // Set the shared parameter file in the application
                 app.SharedParametersFilename = defaultSharedParamPath;
@@ -578,9 +579,10 @@ namespace MiroVel.Core.Commands
 
                     trans.Commit();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     trans.RollBack();
+                    TaskDialog.Show("Error", "Failed to create schedule '" + scheduleName + "': " + ex.Message);
                 }
             }
         }
@@ -596,7 +598,7 @@ namespace MiroVel.Core.Commands
             {
                 BuiltInParameter builtInParam = (BuiltInParameter)field.ParameterId.IntegerValue;
                 Element paramElem = doc.GetElement(new ElementId(builtInParam));
-                return (paramElem as ParameterElement)?.Name ?? builtInParam.ToString();
+                return (paramElem as ParameterElement)?.Name ?? LabelUtils.GetLabelFor(builtInParam);
             }
             else
             {

@@ -28,7 +28,7 @@ namespace MiroVel.Model.Report
     /// constructor, and the static helpers take instances as arguments rather than working on this
     /// one.
     /// </summary>
-    public class AreaObject
+    public class AreaObject : INotifyPropertyChanged
     {
         
         #region Fields
@@ -1052,11 +1052,10 @@ namespace MiroVel.Model.Report
                 if (dis.Any())
                 {
                     var NamedVal = dis.FirstOrDefault();
-                    // ToString on a CustomAttributeNamedArgument gives the argument name together
-                    // with its quoted value, in the form Name = "...", not the bare value. An
-                    // unknown property name, or a property with no attributes, falls through to an
-                    // empty string.
-                    return NamedVal.ToString();
+                    // The bare value of the argument, such as the label itself, not the
+                    // Name = "..." form that ToString on the argument gives. An unknown property
+                    // name, or a property with no attributes, falls through to an empty string.
+                    return NamedVal.TypedValue.Value?.ToString();
                 }
             }
             return "";

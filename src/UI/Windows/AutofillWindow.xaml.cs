@@ -174,10 +174,13 @@ namespace MiroVel.UI.Windows
         /// Updated value. Each non-null Updated value is copied into the row's shown field and
         /// written to the matching model parameter, while a null one leaves both unchanged. Every
         /// row, edited or not, goes into the list that is rebound at the end, and the completion
-        /// message appears even when nothing was written.
+        /// message appears even when nothing was written. A value the model refuses ends the
+        /// update with its message, as the view model's runs do.
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
+            try
+            {
             List<AreaObject> upadatedDataGridItemSource = new List<AreaObject>();
             foreach (var item in this.dataGrid1.ItemsSource)
             {
@@ -218,16 +221,22 @@ namespace MiroVel.UI.Windows
 
             System.Windows.MessageBox.Show("Update Completed");
             this.PopulateGridView(upadatedDataGridItemSource);
+            }
+            catch (Exception ex)
+            {
+                Autodesk.Revit.UI.TaskDialog.Show("Error Message", ex.Message);
+            }
         }
 
         /// <summary>
         /// Each call opens and commits its own transaction, because the model can only be changed
         /// inside one. Every parameter whose name matches is set, and when none matches, the
-        /// transaction commits with no change.
+        /// transaction commits with no change. When a set throws, disposing the transaction rolls
+        /// it back, so none is left open on the document.
         /// </summary>
         public void SetPara(Element ar, string strParaName, string strSetValue)
         {
-            Transaction action = new Transaction(ar.Document);
+            using Transaction action = new Transaction(ar.Document);
             action.Start("enter value the remark");
             foreach (Parameter para in ar.Parameters)
             {

@@ -22,11 +22,16 @@ namespace MiroVel.UI.Windows
         public string LevelName { get; set; }
         /// <summary>
         /// Exit_Door is a bool and Exit_Route_Width is a double, unlike the text parameters, so
-        /// values for them must already have those types.
+        /// values for them must already have those types. Exit_Door carries no label: a yes/no
+        /// parameter comes to the setter as the text Yes or No, so it is read from the integer
+        /// value where the door is built.
         /// </summary>
         public bool Exit_Door { get; set; }
+        [Display(Name = "BUD-GBP-FS-MOE-Exit_Door_Smoke_Seal")]
         public string Exit_Door_Smoke_Seal { get; set; }
+        [Display(Name = "BUD-GBP-FS-MOE-Exit_Door_Vision_Panel")]
         public string Exit_Door_Vision_Panel { get; set; }
+        [Display(Name = "BUD-GBP-FS-MOE-Exit_Route_Width")]
         public double Exit_Route_Width { get; set; }
         /// <summary>
         /// There is one isRed flag for each room and each exit field shown.

@@ -6,6 +6,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Reflection;
 
@@ -14,6 +15,7 @@ namespace MiroVel.UI.Windows
     public class LevelObject
     {
         public string Remark { get; set; }
+        [Display(Name = "BUD-GBP-Common-Premises_Location")]
         public string PremisesLocation { get; set; }
         public int ID { get; set; }
         public string Name { get; set; }
@@ -21,9 +23,13 @@ namespace MiroVel.UI.Windows
         /// Elevation is a double, unlike the text parameters that follow.
         /// </summary>
         public Double Elevation { get; set; }
+        [Display(Name = "BUD-GBP-Level-Building_Height_Restriction_under_OZP_Lease")]
         public string Building_Height_Restriction_under_OZP_Lease { get; set; }
+        [Display(Name = "BUD-GBP-Level-Subfloor")]
         public string Subfloor { get; set; }
+        [Display(Name = "BUD-GBP-Level-Roof_Over_highest_UFS")]
         public string Roof_Over_highest_UFS { get; set; }
+        [Display(Name = "BUD-GBP-Level-Parent_Level")]
         public string Parent_Level { get; set; }
         public bool isRedPremisesLocation { get; set; }
         public bool isRedParent_Level { get; set; }

@@ -560,11 +560,11 @@ namespace MiroVel.UI.Windows
                                     errorMessages.Add("Column_diameter is not blank or 0");
                                 }
 
-                                // Requires all three values to be null; zeros do not count, so
-                                // width 0, depth 0 and a null diameter pass all three dimension
-                                // rules.
-                                if ((col.Column_Width == null && col.Column_Depth == null &&
-                                     col.Column_Diameter == null))
+                                // Blank and 0 count alike, as in the rules above, so width 0,
+                                // depth 0 and a null diameter are flagged here too.
+                                if (((col.Column_Width == null || col.Column_Width == 0) &&
+                                     (col.Column_Depth == null || col.Column_Depth == 0) &&
+                                     (col.Column_Diameter == null || col.Column_Diameter == 0)))
                                 {
                                     col.IsRedColumn_Width = true;
                                     col.IsRedColumn_Depth = true;
@@ -2544,8 +2544,10 @@ namespace MiroVel.UI.Windows
             }
             catch (Exception ex)
             {
-                // Errors from starting Excel, writing cells or saving all end here; only the
-                // exception message is shown.
+                // Errors from starting Excel, writing cells or saving all end here; the workbook is
+                // closed unsaved and Excel quit, so no hidden Excel is left, and the message shown.
+                workbook?.Close(false);
+                excelApp?.Quit();
                 System.Windows.MessageBox.Show($"An error occurred during export: {ex.Message}", "Error",
                     MessageBoxButton.OK, MessageBoxImage.Error);
             }

@@ -620,6 +620,8 @@ namespace MiroVel.UI.Windows
         {
             // Get selected categories
             var selectedCategories = CategoryList.SelectedItems.Cast<ListBoxItem>().Select(item => item.Content.ToString()).ToList();
+            // Values the model refused, counted for the closing message.
+            int failedValues = 0;
             using (Transaction trans = new Transaction(doc, "Import Parameters"))
             {
                 trans.Start();
@@ -637,7 +639,10 @@ namespace MiroVel.UI.Windows
                 // Opens the chosen workbook in a new Excel instance; that instance is closed
                 // without saving at the end of this branch.
                 var excelApp = new Microsoft.Office.Interop.Excel.Application();
-                var workbook = excelApp.Workbooks.Open(filePath);
+                Microsoft.Office.Interop.Excel.Workbook workbook = null;
+                try
+                {
+                workbook = excelApp.Workbooks.Open(filePath);
                             // Get all available sheet names
             var availableSheets = new List<string>();
             // Sheet names are gathered so that only sheets named exactly like a supported category
@@ -774,6 +779,7 @@ namespace MiroVel.UI.Windows
                                 }
                                 catch (Exception ex)
                                 {
+                                    failedValues++;
                                     System.Diagnostics.Debug.WriteLine($"Error setting parameter {parameterName}: {ex.Message}");
                                 }
                             }
@@ -788,6 +794,14 @@ namespace MiroVel.UI.Windows
             // The workbook is closed without saving, so the import never changes the source file.
             workbook.Close(false);
             excelApp.Quit();
+                }
+                catch
+                {
+                    // A workbook that cannot be opened or read is closed and Excel quit all the same.
+                    workbook?.Close(false);
+                    excelApp.Quit();
+                    throw;
+                }
                 }
                 else
                 {
@@ -835,7 +849,7 @@ namespace MiroVel.UI.Windows
                                         var param = element.LookupParameter(parameterName);
                                         if (param != null && !param.IsReadOnly)
                                         {
-                                            try { SetParameterValue(param, parameterValue); } catch (Exception ex) { System.Diagnostics.Debug.WriteLine($"Error setting parameter {parameterName}: {ex.Message}"); }
+                                            try { SetParameterValue(param, parameterValue); } catch (Exception ex) { failedValues++; System.Diagnostics.Debug.WriteLine($"Error setting parameter {parameterName}: {ex.Message}"); }
                                         }
                                     }
                                 }
@@ -849,9 +863,9 @@ namespace MiroVel.UI.Windows
                 // step.
                 trans.Commit();
             }
-            // Also shown when every row was skipped or no element matched; the message does not
-            // count updates.
-            StatusText.Text = "Import completed.";
+            // Also shown when every row was skipped or no element matched; it counts the values
+            // that could not be set, not the updates.
+            StatusText.Text = failedValues == 0 ? "Import completed." : $"Import completed; {failedValues} values could not be set.";
         }
 
         /// <summary>
@@ -1810,6 +1824,8 @@ namespace MiroVel.UI.Windows
             string filePath = openFileDialog.FileName;
             bool isExcel = IsExcelFile(filePath);
 
+            // Values the model refused, counted for the closing message.
+            int failedValues = 0;
             using (Transaction trans = new Transaction(doc, "Import Schedule Parameters"))
             {
                 trans.Start();
@@ -1818,7 +1834,10 @@ namespace MiroVel.UI.Windows
                 {
                     // Handle Excel import
                     var excelApp = new Microsoft.Office.Interop.Excel.Application();
-                    var workbook = excelApp.Workbooks.Open(filePath);
+                    Microsoft.Office.Interop.Excel.Workbook workbook = null;
+                    try
+                    {
+                    workbook = excelApp.Workbooks.Open(filePath);
 
                     // Every sheet in the workbook is read with the schedule layout: descriptors on
                     // row 2, names on row 3 and data from row 4.
@@ -1896,6 +1915,7 @@ namespace MiroVel.UI.Windows
                                         }
                                         catch (Exception ex)
                                         {
+                                            failedValues++;
                                             System.Diagnostics.Debug.WriteLine($"Error setting parameter {parameterName}: {ex.Message}");
                                         }
                                     }
@@ -1908,6 +1928,14 @@ namespace MiroVel.UI.Windows
 
                     workbook.Close(false);
                     excelApp.Quit();
+                    }
+                    catch
+                    {
+                        // A workbook that cannot be opened or read is closed and Excel quit all the same.
+                        workbook?.Close(false);
+                        excelApp.Quit();
+                        throw;
+                    }
                 }
                 else
                 {
@@ -2020,6 +2048,7 @@ namespace MiroVel.UI.Windows
                                         }
                                         catch (Exception ex)
                                         {
+                                            failedValues++;
                                             System.Diagnostics.Debug.WriteLine($"Error setting parameter {parameterName}: {ex.Message}");
                                         }
                                     }
@@ -2035,7 +2064,7 @@ namespace MiroVel.UI.Windows
                 trans.Commit();
             }
 
-            ScheduleStatusText.Text = "Import completed.";
+            ScheduleStatusText.Text = failedValues == 0 ? "Import completed." : $"Import completed; {failedValues} values could not be set.";
         }
 
 		   /// <summary>
@@ -2144,14 +2173,11 @@ namespace MiroVel.UI.Windows
 										   break;
 								   
 								   case Autodesk.Revit.DB.StorageType.Double:
-										   // double.TryParse uses the current culture and accepts
-										   // plain numbers only, so text with units such as 3000
-										   // mm leaves the value as it was. The parsed number goes
-										   // to Set unchanged, with no unit conversion.
-										   if (double.TryParse(value, out double doubleValue))
-										   {
-												   param.Set(doubleValue);
-										   }
+										   // The export wrote AsValueString, the number in the
+										   // project's display units; SetValueString reads it back
+										   // into internal units, and text it cannot read leaves
+										   // the value as it was.
+										   param.SetValueString(value);
 										   break;
 								   
 								   case Autodesk.Revit.DB.StorageType.String:
