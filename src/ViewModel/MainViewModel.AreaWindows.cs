@@ -2,9 +2,10 @@
  * Builds area records from rooms and areas and opens two windows that use them. AreaObjectsCreator
  * walks the shared Collector.RoomsAndAreas and skips any element whose ROOM_AREA is zero. For
  * every other element it fills one AreaObject with the level, elevation, name, rounded area and
- * id, plus the values of parameters whose names appear in AreaObject.ParameterNames. Excute3 hands
- * this view model's areaObjects list to a new Window1, and Excute4 opens WindowTableInport as a
- * dialog; both windows receive _commandData.
+ * id, plus the values of parameters whose names appear in AreaObject.ParameterNames.
+ * ExcuteAreaTools hands this view model's areaObjects list to a new Window1, and
+ * ExcuteExportImportSchedules opens WindowTableInport as a dialog; both windows receive
+ * _commandData.
  */
 #pragma warning disable 1591
 
@@ -22,7 +23,7 @@ namespace MiroVel.ViewModel {
         /// Show is non-modal, so the method returns right after the grid is filled, while the
         /// window stays open.
         /// </summary>
-        public void Excute3() {
+        public void ExcuteAreaTools() {
             MiroVel.UI.Windows.Window1 window = new MiroVel.UI.Windows.Window1(this._commandData);
             window.Show();
             // The grid is filled after Show, under "AreaToolsTab", with whatever areaObjects holds
@@ -34,7 +35,7 @@ namespace MiroVel.ViewModel {
         /// ShowDialog blocks until the dialog closes. Exceptions from building or running the
         /// dialog are caught and shown in a message box, not rethrown.
         /// </summary>
-        public void Excute4() {
+        public void ExcuteExportImportSchedules() {
             // Create a new instance of the window
             try
             {

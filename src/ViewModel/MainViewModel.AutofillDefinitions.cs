@@ -21,7 +21,7 @@ namespace MiroVel.ViewModel
 {
     public partial class MainViewModel : INotifyPropertyChanged
     {
-        public void Excute()
+        public void ExcuteAutofillDefinitions()
         {
             Microsoft.Office.Interop.Excel.Application appE = null;
             Microsoft.Office.Interop.Excel.Workbook workbook = null;

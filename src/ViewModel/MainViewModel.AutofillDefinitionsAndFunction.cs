@@ -26,7 +26,7 @@ namespace MiroVel.ViewModel
 {
     public partial class MainViewModel : INotifyPropertyChanged
     {
-        public void ExcuteCheckRules2()
+        public void ExcuteAutofillDefinitionsAndFunction()
         {
             Microsoft.Office.Interop.Excel.Application app = null;
             Microsoft.Office.Interop.Excel.Workbook workbook = null;

@@ -44,16 +44,16 @@ namespace MiroVel.ViewModel
 
             AutoFillButtonCommand = new Command(AutofillExcute, null);
             CheckingToolButtonCommand = new Command(ExcuteCheckRules, null);
-            Button1Command = new Command(Excute3, null);
-            Button2Command = new Command(Excute4, null);
+            AreaToolsButtonCommand = new Command(ExcuteAreaTools, null);
+            ExportImportSchedulesButtonCommand = new Command(ExcuteExportImportSchedules, null);
 
             areaObjects = AreaObjectsCreator();
         }
 
         public Command AutoFillButtonCommand { get; set; }
         public Command CheckingToolButtonCommand { get; set; }
-        public Command Button1Command { get; set; }
-        public Command Button2Command { get; set; }
+        public Command AreaToolsButtonCommand { get; set; }
+        public Command ExportImportSchedulesButtonCommand { get; set; }
 
         /// <summary>
         /// This is an auto-property that does not call OnPropertyChanged, so replacing the list
