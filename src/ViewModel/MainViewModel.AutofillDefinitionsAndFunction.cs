@@ -63,19 +63,17 @@ namespace MiroVel.ViewModel
                     int row = range.Rows.Count;
                     int colum = range.Columns.Count;
 
-                    // ii, jj, kk and zz hold the columns of the name, GFA definition, concession
-                    // definition and function-of-area cells. z holds the first data row and stays
-                    // 0 when no header is found.
-                    int ii = 0;
-                    int jj = 0;
-                    int kk = 0;
-                    int zz = 0;
-                    int z = 0;
+                    // firstDataRow stays 0 when no header is found.
+                    int nameColumn = 0;
+                    int definitionColumn = 0;
+                    int concessionColumn = 0;
+                    int functionColumn = 0;
+                    int firstDataRow = 0;
                     for (int i = 1; i <= row; i++)
                     {
                         // Ends the row scan once a header is found, because the inner break leaves
                         // only the column loop.
-                        if (z != 0)
+                        if (firstDataRow != 0)
                         {
                             break;
                         }
@@ -89,59 +87,59 @@ namespace MiroVel.ViewModel
                                 {
                                     // Data starts two rows below the header. With the header in
                                     // row 4, rules are read from row 6.
-                                    z = i + 2;
-                                    ii = j;
-                                    jj = j + 1;
-                                    kk = j + 2;
-                                    zz = j + 3;
+                                    firstDataRow = i + 2;
+                                    nameColumn = j;
+                                    definitionColumn = j + 1;
+                                    concessionColumn = j + 2;
+                                    functionColumn = j + 3;
                                     break;
                                 }
 
                             }
                         }
                     }
-                    if (z != 0)
+                    if (firstDataRow != 0)
                     {
                         // Every element is tested against every rule row, so one element can get
                         // values from several matching rows, in row order.
                         foreach (Autodesk.Revit.DB.Element element in MiroVel.Service.Collector.RoomsAndAreas)
                         {
 
-                            for (int i = z; i <= row; i++)
+                            for (int i = firstDataRow; i <= row; i++)
                             {
 
                                 // The cell text is wrapped in word boundaries, so a rule "office"
                                 // matches "Main Office 2" but not "Offices". The cell text is
                                 // matched literally, and a row with an empty name matches nothing.
-                                if (range.Cells[i, ii].Value2 != null && System.Text.RegularExpressions.Regex.IsMatch(element.Name.ToLower(), ("\\b" + System.Text.RegularExpressions.Regex.Escape(range.Cells[i, ii].Value2.ToString().ToLower()) + ("\\b")), System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline))
+                                if (range.Cells[i, nameColumn].Value2 != null && System.Text.RegularExpressions.Regex.IsMatch(element.Name.ToLower(), ("\\b" + System.Text.RegularExpressions.Regex.Escape(range.Cells[i, nameColumn].Value2.ToString().ToLower()) + ("\\b")), System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline))
                                 {
-                                    if (range.Cells[i, jj].Value2 != null)
+                                    if (range.Cells[i, definitionColumn].Value2 != null)
                                     {
                                         // The definition is written only if it is in either the
                                         // domestic or the non-domestic exempt list.
-                                        if (parameterModle.DomExemptAreavalues.Contains(range.Cells[i, jj].Value2.ToString()) || parameterModle.NonDomExemptAreavalues.Contains(range.Cells[i, jj].Value2.ToString()))
+                                        if (parameterModle.DomExemptAreavalues.Contains(range.Cells[i, definitionColumn].Value2.ToString()) || parameterModle.NonDomExemptAreavalues.Contains(range.Cells[i, definitionColumn].Value2.ToString()))
                                         {
-                                            SetPara(element, "BUD-GBP-GFA-GFA_Definition", range.Cells[i, jj].Value2.ToString());
+                                            SetPara(element, "BUD-GBP-GFA-GFA_Definition", range.Cells[i, definitionColumn].Value2.ToString());
                                         }
                                     }
 
-                                    if (range.Cells[i, kk].Value2 != null)
+                                    if (range.Cells[i, concessionColumn].Value2 != null)
                                     {
                                         // The concession definition is written only if it is in
                                         // the autofill concession list.
-                                        if (parameterModle.autofillGFAConcessionDefinitionValue.Contains(range.Cells[i, kk].Value2.ToString()))
+                                        if (parameterModle.autofillGFAConcessionDefinitionValue.Contains(range.Cells[i, concessionColumn].Value2.ToString()))
                                         {
-                                            SetPara(element, "BUD-GBP-GFA-GFA_Concession_Definition", range.Cells[i, kk].Value2.ToString());
+                                            SetPara(element, "BUD-GBP-GFA-GFA_Concession_Definition", range.Cells[i, concessionColumn].Value2.ToString());
                                         }
                                     }
 
-                                    if (range.Cells[i, zz].Value2 != null)
+                                    if (range.Cells[i, functionColumn].Value2 != null)
                                     {
                                         // The function of area is written only if it is in the
                                         // CheckCaseFunctionofArea list.
-                                        if (parameterModle.CheckCaseFunctionofArea.Contains(range.Cells[i, zz].Value2.ToString()))
+                                        if (parameterModle.CheckCaseFunctionofArea.Contains(range.Cells[i, functionColumn].Value2.ToString()))
                                         {
-                                            SetPara(element, "BUD-GBP-GFA-Function_of_Area", range.Cells[i, zz].Value2.ToString());
+                                            SetPara(element, "BUD-GBP-GFA-Function_of_Area", range.Cells[i, functionColumn].Value2.ToString());
                                         }
                                     }
                                 }
