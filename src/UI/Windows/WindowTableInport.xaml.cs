@@ -1083,8 +1083,8 @@ namespace MiroVel.UI.Windows
                         var familyInstance = element as FamilyInstance;
                         if (familyInstance != null && familyInstance.Symbol != null)
                         {
-                            var p2 = familyInstance.Symbol.LookupParameter(paramName);
-                            if (p2 != null)
+                            var typeParam = familyInstance.Symbol.LookupParameter(paramName);
+                            if (typeParam != null)
                             {
                                 isReadOnly = true;
                                 break;
@@ -1093,11 +1093,11 @@ namespace MiroVel.UI.Windows
                         {
                             // For an element without a type, GetTypeId returns InvalidElementId
                             // and GetElement then returns null, which the next check handles.
-                            var p3 = element.Document.GetElement(element.GetTypeId());
-                            if (p3 != null)
+                            var typeElement = element.Document.GetElement(element.GetTypeId());
+                            if (typeElement != null)
                             {
-                                var p2 = ((Element)p3).LookupParameter(paramName);
-                                if (p2 != null)
+                                var typeParam = typeElement.LookupParameter(paramName);
+                                if (typeParam != null)
                                 {
                                     isReadOnly = true;
                                     break;
@@ -1253,11 +1253,11 @@ namespace MiroVel.UI.Windows
                                 }
                                 else if (element.Category != null)
                                 {
-                                    var p3 = element.Document.GetElement(element.GetTypeId());
-                                    if (p3 != null)
+                                    var typeElement = element.Document.GetElement(element.GetTypeId());
+                                    if (typeElement != null)
                                     {
-                                        var p2 = ((Element)p3).LookupParameter(paramName);
-                                        if (p2 != null)
+                                        var typeParam = typeElement.LookupParameter(paramName);
+                                        if (typeParam != null)
                                         {
                                             isReadOnly = true;
                                             break;
@@ -1361,7 +1361,7 @@ namespace MiroVel.UI.Windows
                                     var typeElement = element.Document.GetElement(element.GetTypeId());
                                     if (typeElement != null)
                                     {
-                                        instanceParam = ((Element)typeElement).LookupParameter(parameterList[col].Name);
+                                        instanceParam = typeElement.LookupParameter(parameterList[col].Name);
                                     }
                                 }
                                 
@@ -1474,11 +1474,11 @@ namespace MiroVel.UI.Windows
                                 }
                                 else if (element.Category != null)
                                 {
-                                    var p3 = element.Document.GetElement(element.GetTypeId());
-                                    if (p3 != null)
+                                    var typeElement = element.Document.GetElement(element.GetTypeId());
+                                    if (typeElement != null)
                                     {
-                                        var p2 = ((Element)p3).LookupParameter(paramName);
-                                        if (p2 != null)
+                                        var typeParam = typeElement.LookupParameter(paramName);
+                                        if (typeParam != null)
                                         {
                                             isReadOnly = true;
                                             break;
@@ -1564,7 +1564,7 @@ namespace MiroVel.UI.Windows
                                     var typeElement = element.Document.GetElement(element.GetTypeId());
                                     if (typeElement != null)
                                     {
-                                        instanceParam = ((Element)typeElement).LookupParameter(parameterList[i].Name);
+                                        instanceParam = typeElement.LookupParameter(parameterList[i].Name);
                                     }
                                 }
                                 
