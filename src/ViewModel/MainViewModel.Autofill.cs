@@ -117,8 +117,7 @@ namespace MiroVel.ViewModel
                             string GFA_def = excelRange.Cells[ix, AreaDefIndex].Value2 == null ? "" : excelRange.Cells[ix, AreaDefIndex].Value2.ToString();
                             string GFA_con = excelRange.Cells[ix, ConcessionDefIndex].Value2 == null ? "" : excelRange.Cells[ix, ConcessionDefIndex].Value2.ToString();
                             string funcser_con = excelRange.Cells[ix, funcser_index].Value2 == null ? "" : excelRange.Cells[ix, funcser_index].Value2.ToString();
-                            var tmp = new AutoFillClass(name, GFA_def, GFA_con);
-                            rules.Add(tmp);
+                            rules.Add(new AutoFillClass(name, GFA_def, GFA_con));
                         }
                     }
                     // to update the selected area objects

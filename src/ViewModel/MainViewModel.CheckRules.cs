@@ -78,7 +78,6 @@ namespace MiroVel.ViewModel
                 ExcelWorkBook = ExcelApp.Workbooks.Add(System.Reflection.Missing.Value);
                 //Get first excel work sheet where we willl be adding the data
                 _Worksheet ExcelworkSheet = (_Worksheet)ExcelWorkBook.Sheets[1];
-                Range excelRange = (Range)ExcelworkSheet.UsedRange;
                 //Creat the data header
                 ExcelworkSheet.Cells[1, 1] = "Element ID";
                 ExcelworkSheet.Cells[1, 2] = "Name";

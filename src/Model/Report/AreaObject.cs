@@ -289,8 +289,7 @@ namespace MiroVel.Model.Report
             {
                 // FirstOrDefault over strings yields null when nothing matches. If
                 // SharedParameters has been set to null, this line throws instead.
-                var Paramname = this.SharedParameters.FirstOrDefault(pr => pr == i);
-                return Paramname;
+                return this.SharedParameters.FirstOrDefault(pr => pr == i);
             }
         }
 
@@ -958,8 +957,6 @@ namespace MiroVel.Model.Report
             // named argument equals attrName. With a Name-and-Description Display attribute, the
             // first is the Name, so this matches the shared-parameter label; for example,
             // "BUD-GBP-UFA-Use_1" sets Use_1.
-            string SParaValue = string.Empty;
-
             //use reflection to read all the properties
             System.Reflection.PropertyInfo[] properties = aobj.GetType().GetProperties();
             foreach (PropertyInfo prop in properties)
@@ -991,8 +988,6 @@ namespace MiroVel.Model.Report
         /// </summary>
         public static string GetTheValueOfParameter(AreaObject aobj, string HeaderNames)
         {
-            string SParaValue = string.Empty;
-
             //use reflection to read all the properties
             System.Reflection.PropertyInfo[] properties = aobj.GetType().GetProperties();
             foreach (PropertyInfo prop in properties)
@@ -1041,8 +1036,6 @@ namespace MiroVel.Model.Report
         /// </summary>
         public static string GetTheValueOfDisplayAttribute(AreaObject aobj, string NameofTheProperty)
         {
-            string SParaValue = string.Empty;
-
             //use reflection to read all the properties
             IEnumerable<PropertyInfo> propertyinfo = aobj.GetType().GetProperties().Where(s => s.Name == NameofTheProperty);
             foreach (PropertyInfo prop in propertyinfo)

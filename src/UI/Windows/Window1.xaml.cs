@@ -200,54 +200,44 @@ namespace MiroVel.UI.Windows
 
                 // Get element ID
                 int elementId = -1;
-                string elementType = "";
 
                 // The type tests run in this order and the first match supplies the ID; an object
                 // of any other type ends the handler.
                 if (selectedItem is AreaObject areaObj)
                 {
                     elementId = areaObj.ID;
-                    elementType = "Area";
                 }
                 else if (selectedItem is FloorObject floorObj)
                 {
                     elementId = floorObj.ID;
-                    elementType = "Floor";
                 }
                 else if (selectedItem is WallObject wallObj)
                 {
                     elementId = wallObj.ID;
-                    elementType = "Wall";
                 }
                 else if (selectedItem is DoorObject doorObj)
                 {
                     elementId = doorObj.ID;
-                    elementType = "Door";
                 }
                 else if (selectedItem is StairObject stairObj)
                 {
                     elementId = stairObj.ID;
-                    elementType = "Stair";
                 }
                 else if (selectedItem is LevelObject levelObj)
                 {
                     elementId = levelObj.ID;
-                    elementType = "Level";
                 }
                 else if (selectedItem is BeamObject beamObj)
                 {
                     elementId = beamObj.ID;
-                    elementType = "Beam";
                 }
                 else if (selectedItem is ColumnObject columnObj)
                 {
                     elementId = columnObj.ID;
-                    elementType = "Column";
                 }
                 else if (selectedItem is SlabObject slabObj)
                 {
                     elementId = slabObj.ID;
-                    elementType = "Slab";
                 }
                 else
                 {
@@ -979,7 +969,6 @@ namespace MiroVel.UI.Windows
         /// </summary>
         private AreaObject RoomsCreator(Autodesk.Revit.DB.Architecture.Room room)
         {
-            var rooms = new AreaObject();
             var newRoom = new AreaObject
             {
                 Level = room.Document.GetElement(room.LevelId) as Level,
@@ -990,7 +979,6 @@ namespace MiroVel.UI.Windows
                 .get_Parameter(BuiltInParameter.ROOM_AREA).AsDouble().SqFeettom(), 3),
                 ID = room.Id.IntegerValue
             };
-            rooms = newRoom;
 
             // Same name filter and copy loop as the list builder, writing into the one object
             // built above.
@@ -1009,7 +997,7 @@ namespace MiroVel.UI.Windows
                         {
                             if ((parameter.AsValueString() == "No") || (parameter.AsValueString() == "Yes") || parameter.Definition.GetDataType() == SpecTypeId.Boolean.YesNo)
                             {
-                                AreaObject.SetTheValueBasedOnAttributeName(rooms,
+                                AreaObject.SetTheValueBasedOnAttributeName(newRoom,
                                 parameter.AsValueString(), room.Parameters
                                     .Cast<Parameter>()
                                     .Where(s => AreaObject.ParameterNames().Contains(s.Definition.Name))
@@ -1017,7 +1005,7 @@ namespace MiroVel.UI.Windows
                             }
                             else
                             {
-                                AreaObject.SetTheValueBasedOnAttributeName(rooms,
+                                AreaObject.SetTheValueBasedOnAttributeName(newRoom,
                                 parameter.AsInteger(), room.Parameters
                                     .Cast<Parameter>()
                                     .Where(s => AreaObject.ParameterNames().Contains(s.Definition.Name))
@@ -1028,7 +1016,7 @@ namespace MiroVel.UI.Windows
                         {
                             if (parameter.AsValueString() == "No" || parameter.AsValueString() == "Yes")
                             {
-                                AreaObject.SetTheValueBasedOnAttributeName(rooms,
+                                AreaObject.SetTheValueBasedOnAttributeName(newRoom,
                                 parameter.AsValueString(), room.Parameters
                                     .Cast<Parameter>()
                                     .Where(s => AreaObject.ParameterNames().Contains(s.Definition.Name))
@@ -1036,7 +1024,7 @@ namespace MiroVel.UI.Windows
                             }
                             else
                             {
-                                AreaObject.SetTheValueBasedOnAttributeName(rooms,
+                                AreaObject.SetTheValueBasedOnAttributeName(newRoom,
                                 parameter.AsInteger(), room.Parameters
                                     .Cast<Parameter>()
                                     .Where(s => AreaObject.ParameterNames().Contains(s.Definition.Name))
@@ -1046,7 +1034,7 @@ namespace MiroVel.UI.Windows
                         break;
 
                     case StorageType.Double:
-                        AreaObject.SetTheValueBasedOnAttributeName(rooms,
+                        AreaObject.SetTheValueBasedOnAttributeName(newRoom,
                             parameter.AsDouble(), room.Parameters
                                 .Cast<Parameter>()
                                 .Where(s => AreaObject.ParameterNames().Contains(s.Definition.Name))
@@ -1054,7 +1042,7 @@ namespace MiroVel.UI.Windows
                         break;
 
                     case StorageType.String:
-                        AreaObject.SetTheValueBasedOnAttributeName(rooms,
+                        AreaObject.SetTheValueBasedOnAttributeName(newRoom,
                             parameter.AsString(), room.Parameters
                                 .Cast<Parameter>()
                                 .Where(s => AreaObject.ParameterNames().Contains(s.Definition.Name))
@@ -1063,7 +1051,7 @@ namespace MiroVel.UI.Windows
                 }
             }
 
-            return rooms;
+            return newRoom;
         }
 
         private List<AreaObject> OnlyAreaCreator()
@@ -1972,7 +1960,6 @@ namespace MiroVel.UI.Windows
 
             if (matchingPlan != null)
             {
-                var planName = matchingPlan.get_Parameter(BuiltInParameter.VIEW_NAME)?.AsString() ?? "Unknown";
                 return matchingPlan.Name;
             }
 

@@ -367,7 +367,7 @@ namespace MiroVel.UI.Windows
                             Element sample = null; foreach (var candidate in elements1) { sample = candidate; break; }
                             // For shared parameters the descriptor records the definition GUID
                             // from the sample; other parameters keep an empty string.
-                            if (sample != null) { var pSample = sample.LookupParameter(((ParameterDisplayItem)paramItem).Name); if (pSample != null && pSample.IsShared) { Guid g = pSample.GUID; guid = pSample.GUID.ToString(); } }
+                            if (sample != null) { var pSample = sample.LookupParameter(((ParameterDisplayItem)paramItem).Name); if (pSample != null && pSample.IsShared) { guid = pSample.GUID.ToString(); } }
                             // Serialises to JSON such as
                             // {"UniqueId":"","Name":"Comments","IsReadOnly":false,"StartIndex":3}.
                             // Of these fields, the importers read only IsReadOnly.
@@ -512,7 +512,7 @@ namespace MiroVel.UI.Windows
                             string guid = "";
                             var elements1 = new FilteredElementCollector(doc).OfCategory(GetCategoryId(categoryName)).WhereElementIsNotElementType();
                             Element sample = null; foreach (var candidate in elements1) { sample = candidate; break; }
-                            if (sample != null) { var pSample = sample.LookupParameter(((ParameterDisplayItem)paramItem).Name); if (pSample != null && pSample.IsShared) { Guid g = pSample.GUID; guid = pSample.GUID.ToString(); } }
+                            if (sample != null) { var pSample = sample.LookupParameter(((ParameterDisplayItem)paramItem).Name); if (pSample != null && pSample.IsShared) { guid = pSample.GUID.ToString(); } }
                             // StartIndex is computed before the item is appended, so the first
                             // parameter gets 3, matching the Excel column numbers.
                             var parameterInfo = new
@@ -739,7 +739,7 @@ namespace MiroVel.UI.Windows
                     // for example rows copied from another model; such rows are skipped.
                     if (element != null)
                     {
-                        for (int col = (int)worksheet.UsedRange.Columns.Count; col >= 3; col--)
+                        for (int col = worksheet.UsedRange.Columns.Count; col >= 3; col--)
                         {
                             var cellValue1 = worksheet.Cells[2, col] as Microsoft.Office.Interop.Excel.Range;
                             var cellValue2 = worksheet.Cells[row, col] as Microsoft.Office.Interop.Excel.Range;
