@@ -22,16 +22,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Newtonsoft.Json.Linq;
 
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Timers;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Input;
-using System.Windows.Media;
-using Autodesk.Revit.DB;
-using Autodesk.Revit.UI;
 using MiroVel.Model.Report;
 using MiroVel.Service;
 using Color = System.Windows.Media.Color;
