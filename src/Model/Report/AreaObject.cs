@@ -435,9 +435,7 @@ namespace MiroVel.Model.Report
             }
             set
             {
-                // 'value is object' is false only for null, so this is the same null-or-empty
-                // guard as PermiseLocation, written another way.
-                if ((value is object) && value != string.Empty)
+                if (value != null && value != string.Empty)
                 {
                     _ShoppingArcadeLocation = value;
                 }
@@ -455,7 +453,7 @@ namespace MiroVel.Model.Report
             }
             set
             {
-                if ((value is object) && value != string.Empty)
+                if (value != null && value != string.Empty)
                 {
                     _general_Area_ID = value;
                 }
@@ -472,7 +470,7 @@ namespace MiroVel.Model.Report
             }
             set
             {
-                if ((value is object) && value != string.Empty)
+                if (value != null && value != string.Empty)
                 {
                     _combined_AC_Platform = value;
                 }
@@ -1102,7 +1100,7 @@ namespace MiroVel.Model.Report
         {
             // A null or empty collection returns 0 before ConcessionNo is examined, so a null
             // ConcessionNo throws only when there are items.
-            if ((ExemptAreas is object) && ExemptAreas.Any())
+            if (ExemptAreas != null && ExemptAreas.Any())
             {
                 int intcount = 0;
 

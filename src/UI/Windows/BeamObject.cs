@@ -106,7 +106,7 @@ namespace MiroVel.UI.Windows
                     // A nullable int takes any value whose text parses as a whole number. For
                     // example, "300" sets 300, while "300.5" or "abc" fail TryParse and keep the
                     // old value. A null val skips this branch and goes to the else branch.
-                    if (prop.PropertyType == typeof(System.Nullable<int>) && val != null)
+                    if (prop.PropertyType == typeof(int?) && val != null)
                     {
                         int tempVal;
                         if (int.TryParse(val.ToString(), out tempVal))

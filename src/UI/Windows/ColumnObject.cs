@@ -97,7 +97,7 @@ namespace MiroVel.UI.Windows
                     // Any text that int.TryParse accepts fills a size. For example, "600" becomes
                     // 600. Text such as "600mm" or "6.5" fails, and the size keeps its previous
                     // value with no error.
-                    if (prop.PropertyType == typeof(System.Nullable<int>) && val != null)
+                    if (prop.PropertyType == typeof(int?) && val != null)
                     {
                         int tempVal;
                         if (int.TryParse(val.ToString(), out tempVal))

@@ -79,7 +79,7 @@ namespace MiroVel.UI.Windows
                 {
                     // Only a non-null val for Slab_Thickness reaches this branch. For example,
                     // "200" sets 200, while "200.0" fails TryParse and keeps the old thickness.
-                    if (prop.PropertyType == typeof(System.Nullable<int>) && val != null)
+                    if (prop.PropertyType == typeof(int?) && val != null)
                     {
                         int tempVal;
                         if (int.TryParse(val.ToString(), out tempVal))

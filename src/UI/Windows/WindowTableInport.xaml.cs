@@ -2071,7 +2071,7 @@ namespace MiroVel.UI.Windows
 		   /// Returns true for Excel, false for CSV, and null when Cancel is pressed or the dialog
 		   /// is closed; callers treat null as cancellation.
 		   /// </summary>
-		   private System.Nullable<bool> ShowFormatSelectionDialog()
+		   private bool? ShowFormatSelectionDialog()
 		   {
 				   // Simple TaskDialog for Revit environment
 				   var taskDialog = new Autodesk.Revit.UI.TaskDialog("Select Export Format");
