@@ -58,13 +58,13 @@ namespace MiroVel.ViewModel
                     int AreaDefIndex = 0;
                     int ConcessionDefIndex = 0;
                     int funcser_index = 0;
-                    // valueFinder stays zero until the header is found. Afterwards it holds the
-                    // first data row, and being nonzero also stops the outer row scan.
-                    int valueFinder = 0;
+                    // firstDataRow stays zero until the header is found; being nonzero also stops
+                    // the outer row scan.
+                    int firstDataRow = 0;
 
                     for (int i = 1; i <= rowCount; i++)
                     {
-                        if (valueFinder != 0)
+                        if (firstDataRow != 0)
                         {
                             break;
                         }
@@ -85,13 +85,13 @@ namespace MiroVel.ViewModel
                                             // at row 3 gives rules from row 5. The column just
                                             // after the three header columns is kept as
                                             // funcser_index.
-                                            valueFinder = i + 2;
+                                            firstDataRow = i + 2;
                                             RoomNameIndex = j;
                                             AreaDefIndex = j + 1;
                                             ConcessionDefIndex = j + 2;
                                             funcser_index = j + 3;
                                             // This break only leaves the column loop. The
-                                            // valueFinder check at the top of the row loop then
+                                            // firstDataRow check at the top of the row loop then
                                             // ends the scan, so the first match in row-major order
                                             // wins.
                                             break;
@@ -106,9 +106,9 @@ namespace MiroVel.ViewModel
                     var rules = new List<AutoFillClass>();
                     // If no header was found, the rule list stays empty and no area is changed,
                     // but the window still opens with an empty list.
-                    if (valueFinder != 0)
+                    if (firstDataRow != 0)
                     {
-                        for (int ix = valueFinder; ix <= rowCount; ix++)
+                        for (int ix = firstDataRow; ix <= rowCount; ix++)
                         {
                             // Empty cells become empty strings, so every row down to the end of
                             // the used range yields a rule, and blank fields, the room name among

@@ -63,16 +63,16 @@ namespace MiroVel.ViewModel
 
                 int row = range.Rows.Count;
                 int col = range.Columns.Count;
-                int colstart = 0;
-                int colinput = 0;
-                int colautofill1 = 0;
-                int RowStart = 0;
+                int nameColumn = 0;
+                int definitionColumn = 0;
+                int concessionColumn = 0;
+                int firstDataRow = 0;
                 // Rows are scanned top to bottom and columns left to right, and the first match
-                // wins. For example, "Input" at row 3, column 2 gives RowStart 5, room names in
+                // wins. For example, "Input" at row 3, column 2 gives firstDataRow 5, room names in
                 // column 2, definitions in column 3 and concessions in column 4.
                 for (int rw = 1; rw <= row; rw++)
                 {
-                    if (RowStart != 0)
+                    if (firstDataRow != 0)
                     {
                         break;
                     }
@@ -88,10 +88,10 @@ namespace MiroVel.ViewModel
                                 && (range.Cells[rw + 1, c + 1]).Value2?.ToString() == "GFA Definition"
                                 && (range.Cells[rw + 1, c + 2]).Value2?.ToString() == "GFA Concession Definition")
                             {
-                                RowStart = rw + 2;
-                                colstart = c;
-                                colinput = c + 1;
-                                colautofill1 = c + 2;
+                                firstDataRow = rw + 2;
+                                nameColumn = c;
+                                definitionColumn = c + 1;
+                                concessionColumn = c + 2;
                                 break;
                             }
                         }
@@ -99,36 +99,36 @@ namespace MiroVel.ViewModel
                     }
 
                 }
-                // When no header block is found, RowStart stays 0 and no element is changed.
-                if (RowStart != 0)
+                // When no header block is found, firstDataRow stays 0 and no element is changed.
+                if (firstDataRow != 0)
                 {
                     {
                         foreach (Element roomsAndAreaElement in MiroVel.Service.Collector.RoomsAndAreas)
                         {
                             // Each element is tested against every data row, so several matching
                             // rows are all applied in sheet order.
-                            for (int i = RowStart; i <= row; i++)
+                            for (int i = firstDataRow; i <= row; i++)
                             {
                                 // The room cell's lowercased text, taken literally, is matched
                                 // between word boundaries, so "lobby" matches "Main Lobby 1" but
                                 // not "Lobbyist". A row with an empty room cell matches nothing.
-                                if (range.Cells[i, colstart].Value2 != null && Regex.IsMatch(roomsAndAreaElement.Name.ToLower(), @"\b" + Regex.Escape(range.Cells[i, colstart].Value2.ToString().ToLower()) + @"\b",
+                                if (range.Cells[i, nameColumn].Value2 != null && Regex.IsMatch(roomsAndAreaElement.Name.ToLower(), @"\b" + Regex.Escape(range.Cells[i, nameColumn].Value2.ToString().ToLower()) + @"\b",
                 RegexOptions.IgnoreCase | RegexOptions.Singleline))
                                 {
 
                                     // The GFA definition is written only when the cell text is on
                                     // the domestic or the non-domestic exempt list; an empty cell
                                     // is on neither.
-                                    if (Parameters.DomExemptAreavalues.Contains((range.Cells[i, colinput].Value2)?.ToString()) || Parameters.NonDomExemptAreavalues.Contains((range.Cells[i, colinput].Value2)?.ToString()))
+                                    if (Parameters.DomExemptAreavalues.Contains((range.Cells[i, definitionColumn].Value2)?.ToString()) || Parameters.NonDomExemptAreavalues.Contains((range.Cells[i, definitionColumn].Value2)?.ToString()))
                                     {
-                                        SetPara(roomsAndAreaElement, "BUD-GBP-GFA-GFA_Definition", (range.Cells[i, colinput].Value2).ToString());
+                                        SetPara(roomsAndAreaElement, "BUD-GBP-GFA-GFA_Definition", (range.Cells[i, definitionColumn].Value2).ToString());
                                     }
 
                                     // The concession value is written only when it is on the
                                     // autofill concession list.
-                                    if (Parameters.autofillGFAConcessionDefinitionValue.Contains((range.Cells[i, colautofill1].Value2)?.ToString()) || Parameters.autofillGFAConcessionDefinitionValue.Contains((range.Cells[i, colautofill1].Value2)?.ToString()))
+                                    if (Parameters.autofillGFAConcessionDefinitionValue.Contains((range.Cells[i, concessionColumn].Value2)?.ToString()) || Parameters.autofillGFAConcessionDefinitionValue.Contains((range.Cells[i, concessionColumn].Value2)?.ToString()))
                                     {
-                                        SetPara(roomsAndAreaElement, "BUD-GBP-GFA-GFA_Concession_Definition", (range.Cells[i, colautofill1].Value2).ToString());
+                                        SetPara(roomsAndAreaElement, "BUD-GBP-GFA-GFA_Concession_Definition", (range.Cells[i, concessionColumn].Value2).ToString());
                                     }
                                 }
                             }
