@@ -82,29 +82,29 @@ namespace MiroVel
         {
             // The first argument is the internal name, which must be unique within the panel; the
             // second is the visible label.
-            PulldownButtonData pdData1 = new PulldownButtonData("PulldownGroup1", "BST Plug in Tool");
-            pdData1.ToolTip = "BST Plug in Tool";
-            pdData1.LargeImage = PngImageSource("MiroVel.Resources.logo.png");
+            PulldownButtonData pulldownData = new PulldownButtonData("PulldownGroup1", "BST Plug in Tool");
+            pulldownData.ToolTip = "BST Plug in Tool";
+            pulldownData.LargeImage = PngImageSource("MiroVel.Resources.logo.png");
 
-            PulldownButton pdb1 = panel.AddItem(pdData1) as PulldownButton;
+            PulldownButton pulldownButton = panel.AddItem(pulldownData) as PulldownButton;
 
             // Each push button takes a unique internal name, this assembly's file path and the
             // full name of the command class Revit creates on click, so a mistyped class name
             // shows up only when the button is pressed.
-            PushButtonData pbData4 = new PushButtonData("itemName14", "Intialisation", Assembly.GetExecutingAssembly().Location, "MiroVel.Core.Commands.ExportCommandInitialize");
+            PushButtonData initializeData = new PushButtonData("itemName14", "Intialisation", Assembly.GetExecutingAssembly().Location, "MiroVel.Core.Commands.ExportCommandInitialize");
 
             // Buttons appear in the pulldown in the order they are added here.
-            PushButton pushButton4 = pdb1.AddPushButton(pbData4);
-            pushButton4.ToolTip = "Transfer parameters and schedules";
+            PushButton initializePushButton = pulldownButton.AddPushButton(initializeData);
+            initializePushButton.ToolTip = "Transfer parameters and schedules";
 
-            PushButtonData pbData3 = new PushButtonData("itemName13", "Export/Import Schedules", Assembly.GetExecutingAssembly().Location, "MiroVel.Core.Commands.ExportCommandExcelImport");
+            PushButtonData excelImportData = new PushButtonData("itemName13", "Export/Import Schedules", Assembly.GetExecutingAssembly().Location, "MiroVel.Core.Commands.ExportCommandExcelImport");
 
-            PushButton pushButton3 = pdb1.AddPushButton(pbData3);
-            pushButton3.ToolTip = "Export/Import schedules for BST Tool's data entry";
+            PushButton excelImportPushButton = pulldownButton.AddPushButton(excelImportData);
+            excelImportPushButton.ToolTip = "Export/Import schedules for BST Tool's data entry";
 
             PushButtonData autoMarkData = new PushButtonData("itemName16", "Auto assign objects' mark", Assembly.GetExecutingAssembly().Location, "MiroVel.Core.Commands.AutoMarkCommand");
 
-            PushButton autoMarkPushButton = pdb1.AddPushButton(autoMarkData);
+            PushButton autoMarkPushButton = pulldownButton.AddPushButton(autoMarkData);
             autoMarkPushButton.ToolTip = "Automatically assign value to beam_mark, column_mark, wall_mark and slab_mark";
 
             //Check rules
@@ -112,7 +112,7 @@ namespace MiroVel
                 "Check Rules", Assembly.GetExecutingAssembly().Location,
                 "MiroVel.Core.Commands.ExportCommandRuleCheck");
 
-            PushButton pushButton = pdb1.AddPushButton(singleButton);
+            PushButton pushButton = pulldownButton.AddPushButton(singleButton);
             pushButton.ToolTip = "Check structural elements (Beam, Column, Wall, Slab) against validation rules";
         }
     } //end class 1

@@ -76,13 +76,13 @@ namespace MiroVel.Service {
         if (doc!=null) {
           // The collectors are IDisposable; the using blocks release them once both loops have
           // copied their elements into the list.
-          using (var ls = new FilteredElementCollector (doc).OfCategory (BuiltInCategory.OST_Rooms).WhereElementIsNotElementType ()) {
-            using (var ss = new FilteredElementCollector (doc).OfCategory (BuiltInCategory.OST_Areas).WhereElementIsNotElementType ()) {
-              foreach (var item2 in ls) {
-                rooms.Add (item2);
+          using (var roomCollector = new FilteredElementCollector (doc).OfCategory (BuiltInCategory.OST_Rooms).WhereElementIsNotElementType ()) {
+            using (var areaCollector = new FilteredElementCollector (doc).OfCategory (BuiltInCategory.OST_Areas).WhereElementIsNotElementType ()) {
+              foreach (var room in roomCollector) {
+                rooms.Add (room);
               }
-              foreach (var item2 in ss) {
-                rooms.Add (item2);
+              foreach (var area in areaCollector) {
+                rooms.Add (area);
               }
             }
           }
@@ -99,9 +99,9 @@ namespace MiroVel.Service {
       foreach (var item in ele.Where (e => e is RevitLinkInstance).Cast <RevitLinkInstance> ()) {
         Document doc = item.GetLinkDocument ();
         if (doc!=null) {
-          using (var ls = new FilteredElementCollector (doc).OfCategory (BuiltInCategory.OST_Rooms).WhereElementIsNotElementType ()) {
-            foreach (var item2 in ls) {
-              rooms.Add (item2);
+          using (var roomCollector = new FilteredElementCollector (doc).OfCategory (BuiltInCategory.OST_Rooms).WhereElementIsNotElementType ()) {
+            foreach (var room in roomCollector) {
+              rooms.Add (room);
             }
           }
         }
@@ -117,9 +117,9 @@ namespace MiroVel.Service {
       foreach (var item in new FilteredElementCollector (ExportCommand.doc).OfClass (typeof(global::Autodesk.Revit.DB.RevitLinkInstance)).Where (e => e is global::Autodesk.Revit.DB.RevitLinkInstance).Cast <RevitLinkInstance> ()) {
         Document doc = item.GetLinkDocument ();
         if (doc!=null) {
-          var FamilyInstanclas = new FilteredElementCollector (doc).OfClass (typeof(FamilyInstance)).WhereElementIsNotElementType ().Where (e => e is FamilyInstance).Cast <FamilyInstance> ().ToList ();
+          var familyInstances = new FilteredElementCollector (doc).OfClass (typeof(FamilyInstance)).WhereElementIsNotElementType ().Where (e => e is FamilyInstance).Cast <FamilyInstance> ().ToList ();
           List <FamilyInstance> families = new List <FamilyInstance> ();
-          foreach (var fi in FamilyInstanclas) {
+          foreach (var fi in familyInstances) {
             foreach (var fn in FamilyNames) {
               string _re = "";
               // A name with three or more dash-separated parts needs its first two parts joined by
@@ -138,39 +138,39 @@ namespace MiroVel.Service {
               }
             }
           }
-          foreach (var item2 in families) {
+          foreach (var familyInstance in families) {
             FamilyInstanceObj obj = new FamilyInstanceObj ()
-              { Name=item2.Name,
-                LevelName=item2.Room?.Level?.Name,
-                FamilyName=item2.Symbol.Family?.Name,
-                Element_Id=item2.Id.IntegerValue,
-                Room_Id=item2.Room?.Id?.IntegerValue ?? 0,
-                Level_Id=item2.Room?.Level?.Id?.IntegerValue ?? 0,
-                Symbol_Id=item2.Symbol.Id.IntegerValue,
+              { Name=familyInstance.Name,
+                LevelName=familyInstance.Room?.Level?.Name,
+                FamilyName=familyInstance.Symbol.Family?.Name,
+                Element_Id=familyInstance.Id.IntegerValue,
+                Room_Id=familyInstance.Room?.Id?.IntegerValue ?? 0,
+                Level_Id=familyInstance.Room?.Level?.Id?.IntegerValue ?? 0,
+                Symbol_Id=familyInstance.Symbol.Id.IntegerValue,
                 IsLinkedFamily=true,
                 RevitLinkInstanceId=item.Id.IntegerValue,
                 Doc_SF_Zone=item?.LookupParameter ("BUD-GBP-SanFit-SF_Zone")?.AsString (),
-                RoomName=item2?.Room?.Name.Substring (0,item2.Room.Name.LastIndexOf (item2.Room.Number)),
-                PermiseLocation=item2?.Room?.LookupParameter ("BUD-GBP-Common-Premises_Location")?.AsString (),
-                PremiseID=item2?.Room?.LookupParameter ("BUD-GBP-Common-Premises_ID")?.AsString (),
-                MultiplexID=item2?.Room?.LookupParameter ("BUD-GBP-Common-Multiplex_ID")?.AsString (),
-                Elevation=item2?.Room?.Level?.Elevation ?? 0,
-                Obj_SF_Zone=item2?.Room?.LookupParameter ("BUD-GBP-SanFit-SF_Zone")?.AsString (),
-                ToiltetType=item2?.Room?.LookupParameter ("BUD-GBP-SanFit-Toilet_Type")?.AsString ()
+                RoomName=familyInstance?.Room?.Name.Substring (0,familyInstance.Room.Name.LastIndexOf (familyInstance.Room.Number)),
+                PermiseLocation=familyInstance?.Room?.LookupParameter ("BUD-GBP-Common-Premises_Location")?.AsString (),
+                PremiseID=familyInstance?.Room?.LookupParameter ("BUD-GBP-Common-Premises_ID")?.AsString (),
+                MultiplexID=familyInstance?.Room?.LookupParameter ("BUD-GBP-Common-Multiplex_ID")?.AsString (),
+                Elevation=familyInstance?.Room?.Level?.Elevation ?? 0,
+                Obj_SF_Zone=familyInstance?.Room?.LookupParameter ("BUD-GBP-SanFit-SF_Zone")?.AsString (),
+                ToiltetType=familyInstance?.Room?.LookupParameter ("BUD-GBP-SanFit-Toilet_Type")?.AsString ()
               };
             // Total Width is read from the type. AsDouble returns Revit internal units (feet), and
             // BenchWidth stays unset when the type lacks the parameter.
-            if (item2?.Symbol?.LookupParameter ("Total Width") != null) {
-              obj.BenchWidth = item2.Symbol.LookupParameter ("Total Width").AsDouble ();
+            if (familyInstance?.Symbol?.LookupParameter ("Total Width") != null) {
+              obj.BenchWidth = familyInstance.Symbol.LookupParameter ("Total Width").AsDouble ();
             }
             instances.Add (obj);
           }
         }
       }
       // The host pass uses the same matching rules as the linked pass above.
-      var familes = new FilteredElementCollector (ExportCommand.doc).OfClass (typeof(FamilyInstance)).WhereElementIsNotElementType ().Where (e => e is FamilyInstance).Cast <FamilyInstance> ().ToList ();
-      List <FamilyInstance> families1 = new List <FamilyInstance> ();
-      foreach (var item in familes) {
+      var hostFamilyInstances = new FilteredElementCollector (ExportCommand.doc).OfClass (typeof(FamilyInstance)).WhereElementIsNotElementType ().Where (e => e is FamilyInstance).Cast <FamilyInstance> ().ToList ();
+      List <FamilyInstance> hostFamilies = new List <FamilyInstance> ();
+      foreach (var item in hostFamilyInstances) {
         foreach (var fn in FamilyNames) {
           string _re = "";
           var f_name = fn.Split ('-');
@@ -180,31 +180,31 @@ namespace MiroVel.Service {
             _re = $"^.*(?i){fn}.*$";
           }
           if (Regex.IsMatch (item.Symbol.FamilyName,_re)) {
-            families1.Add (item);
+            hostFamilies.Add (item);
           }
         }
       }
-      foreach (var item2 in families1) {
+      foreach (var familyInstance in hostFamilies) {
         FamilyInstanceObj obj = new FamilyInstanceObj () {
-          Name=item2.Name,
-          LevelName=item2.Room?.Level?.Name,
-          FamilyName=item2.Symbol.Family?.Name,
-          Element_Id=item2.Id.IntegerValue,
-          Room_Id=item2.Room?.Id?.IntegerValue ?? 0,
-          Level_Id=item2.Room?.Level?.Id?.IntegerValue ?? 0,
-          Symbol_Id=item2.Symbol.Id.IntegerValue,
-          RoomName=item2.Room?.Name.Substring (0,item2.Room.Name.LastIndexOf (item2.Room.Number)),
-          PermiseLocation=item2?.Room?.LookupParameter ("BUD-GBP-Common-Premises_Location")?.AsString (),
-          PremiseID=item2?.Room?.LookupParameter ("BUD-GBP-Common-Premises_ID")?.AsString (),
-          MultiplexID=item2?.Room?.LookupParameter ("BUD-GBP-Common-Multiplex_ID")?.AsString (),
-          Elevation=item2?.Room?.Level?.Elevation ?? 0,
+          Name=familyInstance.Name,
+          LevelName=familyInstance.Room?.Level?.Name,
+          FamilyName=familyInstance.Symbol.Family?.Name,
+          Element_Id=familyInstance.Id.IntegerValue,
+          Room_Id=familyInstance.Room?.Id?.IntegerValue ?? 0,
+          Level_Id=familyInstance.Room?.Level?.Id?.IntegerValue ?? 0,
+          Symbol_Id=familyInstance.Symbol.Id.IntegerValue,
+          RoomName=familyInstance.Room?.Name.Substring (0,familyInstance.Room.Name.LastIndexOf (familyInstance.Room.Number)),
+          PermiseLocation=familyInstance?.Room?.LookupParameter ("BUD-GBP-Common-Premises_Location")?.AsString (),
+          PremiseID=familyInstance?.Room?.LookupParameter ("BUD-GBP-Common-Premises_ID")?.AsString (),
+          MultiplexID=familyInstance?.Room?.LookupParameter ("BUD-GBP-Common-Multiplex_ID")?.AsString (),
+          Elevation=familyInstance?.Room?.Level?.Elevation ?? 0,
           Doc_SF_Zone=ExportCommand.doc.ProjectInformation?.LookupParameter ("BUD-GBP-SanFit-SF_Zone")?.AsString (),
-          Obj_SF_Zone=item2?.Room?.LookupParameter ("BUD-GBP-SanFit-SF_Zone")?.AsString (),
+          Obj_SF_Zone=familyInstance?.Room?.LookupParameter ("BUD-GBP-SanFit-SF_Zone")?.AsString (),
           IsLinkedFamily=false,
-          ToiltetType=item2?.Room?.LookupParameter ("BUD-GBP-SanFit-Toilet_Type")?.AsString ()
+          ToiltetType=familyInstance?.Room?.LookupParameter ("BUD-GBP-SanFit-Toilet_Type")?.AsString ()
         };
-        if (item2?.Symbol?.LookupParameter ("Total Width") != null) {
-          obj.BenchWidth = item2.Symbol.LookupParameter ("Total Width").AsDouble ();
+        if (familyInstance?.Symbol?.LookupParameter ("Total Width") != null) {
+          obj.BenchWidth = familyInstance.Symbol.LookupParameter ("Total Width").AsDouble ();
         }
         instances.Add (obj);
       }

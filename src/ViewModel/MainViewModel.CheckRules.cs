@@ -37,13 +37,13 @@ namespace MiroVel.ViewModel
         {
             using Transaction transaction = new Transaction(ar.Document);
             transaction.Start("enter value the remark");
-            foreach (Parameter p2 in ar.Parameters)
+            foreach (Parameter para in ar.Parameters)
             {
                 // Every parameter with a matching name is set, not just the first, because the
                 // loop never stops early.
-                if (p2.Definition.Name == strParaName)
+                if (para.Definition.Name == strParaName)
                 {
-                    p2.Set(strSetValue);
+                    para.Set(strSetValue);
                 }
             }
             transaction.Commit();
@@ -91,7 +91,7 @@ namespace MiroVel.ViewModel
                 ExcelworkSheet.Cells[1, 10] = "BUD-GBP-GFA-Function_of_Area";
                 ExcelworkSheet.Cells[1, 11] = "BUD-GBP-GFA-AHU_Serving_Zone";
                 int RowNum;
-                foreach (Element ryElement in Collector.RoomsAndAreas)
+                foreach (Element element in Collector.RoomsAndAreas)
                 {
                     // The next free row is found by jumping up from the bottom of column 1 to the
                     // last filled cell. Column 1 always receives the element Id, so each element
@@ -109,16 +109,16 @@ namespace MiroVel.ViewModel
                     string strPremisesID = "";
                     string strName = "";
 
-                    ExcelworkSheet.Cells[RowNum, 1] = ryElement.Id.IntegerValue;
-                    ExcelworkSheet.Cells[RowNum, 2] = ryElement.Name;
-                    strName = ryElement.Name;
+                    ExcelworkSheet.Cells[RowNum, 1] = element.Id.IntegerValue;
+                    ExcelworkSheet.Cells[RowNum, 2] = element.Name;
+                    strName = element.Name;
                     // Area is looked up by name and written as its display string, so units follow
                     // the document's formatting rather than the internal numeric value.
-                    ExcelworkSheet.Cells[RowNum, 6] = ryElement.LookupParameter("Area").AsValueString();
+                    ExcelworkSheet.Cells[RowNum, 6] = element.LookupParameter("Area").AsValueString();
                     // Only the parameter names listed in the cases are copied; all others fall
                     // through. If two parameters share one of these names, the later one
                     // overwrites both the cell and the captured string.
-                    foreach (Parameter parameter in ryElement.Parameters)
+                    foreach (Parameter parameter in element.Parameters)
                     {
                         switch (parameter.Definition.Name.ToString())
                         {

@@ -69,13 +69,13 @@ namespace MiroVel.UI.Windows
                 if (areaObj != null)
                 {
                     ElementId eId = new ElementId(areaObj.ID);
-                    Element e1 = ExportCommand.doc.GetElement(eId);
+                    Element element = ExportCommand.doc.GetElement(eId);
 
                     // Setting the selection first and then calling ShowElements both highlights
                     // the element and brings it into view.
                     var selection = this._commandData.Application.ActiveUIDocument.Selection;
                     selection.SetElementIds(new List<ElementId>() { eId });
-                    this._commandData.Application.ActiveUIDocument.ShowElements(e1);
+                    this._commandData.Application.ActiveUIDocument.ShowElements(element);
 
                 }
             }
@@ -183,26 +183,26 @@ namespace MiroVel.UI.Windows
                         dataGridItem.UpdatedFunction_of_Area != null)
                     {
                         ElementId eId = new ElementId(dataGridItem.ID);
-                        Element e1 = ExportCommand.doc.GetElement(eId);
+                        Element element = ExportCommand.doc.GetElement(eId);
 
                         if (dataGridItem.UpdatedGFA_Definition != null)
                         {
                             dataGridItem.GFA_Definition = dataGridItem.UpdatedGFA_Definition;
-                            SetPara(e1, "BUD-GBP-GFA-GFA_Definition",
+                            SetPara(element, "BUD-GBP-GFA-GFA_Definition",
                                 dataGridItem.UpdatedGFA_Definition); //Write the Value In AreaObject To Revit
                         }
 
                         if (dataGridItem.UpdatedGFA_Concession_Definition != null)
                         {
                             dataGridItem.GFA_Concession_Definition = dataGridItem.UpdatedGFA_Concession_Definition;
-                            SetPara(e1, "BUD-GBP-GFA-GFA_Concession_Definition",
+                            SetPara(element, "BUD-GBP-GFA-GFA_Concession_Definition",
                                 dataGridItem.UpdatedGFA_Concession_Definition);
                         }
 
                         if (dataGridItem.UpdatedFunction_of_Area != null)
                         {
                             dataGridItem.Function_of_Area = dataGridItem.UpdatedFunction_of_Area;
-                            SetPara(e1, "BUD-GBP-GFA-Function_of_Area", dataGridItem.UpdatedFunction_of_Area);
+                            SetPara(element, "BUD-GBP-GFA-Function_of_Area", dataGridItem.UpdatedFunction_of_Area);
                         }
                     }
                 }

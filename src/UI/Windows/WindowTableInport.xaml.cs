@@ -360,11 +360,11 @@ namespace MiroVel.UI.Windows
                         foreach (var paramItem in SelectedParameters.Items)
                         {
                             string guid = "";
-                            var elements1 = new FilteredElementCollector(doc).OfCategory(GetCategoryId(categoryName)).WhereElementIsNotElementType();
+                            var categoryElements = new FilteredElementCollector(doc).OfCategory(GetCategoryId(categoryName)).WhereElementIsNotElementType();
                             // Only the first element the collector yields serves as a sample. When
                             // the category has no elements, or the sample lacks the parameter, the
                             // descriptor's UniqueId stays empty.
-                            Element sample = null; foreach (var candidate in elements1) { sample = candidate; break; }
+                            Element sample = null; foreach (var candidate in categoryElements) { sample = candidate; break; }
                             // For shared parameters the descriptor records the definition GUID
                             // from the sample; other parameters keep an empty string.
                             if (sample != null) { var pSample = sample.LookupParameter(((ParameterDisplayItem)paramItem).Name); if (pSample != null && pSample.IsShared) { guid = pSample.GUID.ToString(); } }
@@ -510,8 +510,8 @@ namespace MiroVel.UI.Windows
                         foreach (var paramItem in SelectedParameters.Items)
                         {
                             string guid = "";
-                            var elements1 = new FilteredElementCollector(doc).OfCategory(GetCategoryId(categoryName)).WhereElementIsNotElementType();
-                            Element sample = null; foreach (var candidate in elements1) { sample = candidate; break; }
+                            var categoryElements = new FilteredElementCollector(doc).OfCategory(GetCategoryId(categoryName)).WhereElementIsNotElementType();
+                            Element sample = null; foreach (var candidate in categoryElements) { sample = candidate; break; }
                             if (sample != null) { var pSample = sample.LookupParameter(((ParameterDisplayItem)paramItem).Name); if (pSample != null && pSample.IsShared) { guid = pSample.GUID.ToString(); } }
                             // StartIndex is computed before the item is appended, so the first
                             // parameter gets 3, matching the Excel column numbers.
@@ -741,10 +741,10 @@ namespace MiroVel.UI.Windows
                     {
                         for (int col = worksheet.UsedRange.Columns.Count; col >= 3; col--)
                         {
-                            var cellValue1 = worksheet.Cells[2, col] as Microsoft.Office.Interop.Excel.Range;
+                            var headerCell = worksheet.Cells[2, col] as Microsoft.Office.Interop.Excel.Range;
                             var cellValue2 = worksheet.Cells[row, col] as Microsoft.Office.Interop.Excel.Range;
                             
-                            string parameterName = cellValue1?.Value?.ToString() ?? "";
+                            string parameterName = headerCell?.Value?.ToString() ?? "";
                             string parameterValue = cellValue2?.Value?.ToString() ?? "";
                             
                             if (string.IsNullOrEmpty(parameterName)) continue;
@@ -1244,8 +1244,8 @@ namespace MiroVel.UI.Windows
                                 var familyInstance = element as FamilyInstance;
                                 if (familyInstance != null && familyInstance.Symbol != null)
                                 {
-                                    var param2 = familyInstance.Symbol.LookupParameter(paramName);
-                                    if (param2 != null)
+                                    var typeParam = familyInstance.Symbol.LookupParameter(paramName);
+                                    if (typeParam != null)
                                     {
                                         isReadOnly = true;
                                         break;
@@ -1465,8 +1465,8 @@ namespace MiroVel.UI.Windows
                                 var familyInstance = element as FamilyInstance;
                                 if (familyInstance != null && familyInstance.Symbol != null)
                                 {
-                                    var param2 = familyInstance.Symbol.LookupParameter(paramName);
-                                    if (param2 != null)
+                                    var typeParam = familyInstance.Symbol.LookupParameter(paramName);
+                                    if (typeParam != null)
                                     {
                                         isReadOnly = true;
                                         break;
