@@ -1102,22 +1102,19 @@ namespace MiroVel.Model.Report
             // ConcessionNo throws only when there are items.
             if (ExemptAreas != null && ExemptAreas.Any())
             {
-                int intcount = 0;
-
-                var ff = ConcessionNo;
-                char cc = '.';
+                var leadingNumber = ConcessionNo;
+                char dot = '.';
 
                 // Normalises the number to a two-digit form. Only the part before the first dot is
                 // measured, and when it is one character a 0 is put in front of the whole string:
                 // "5" becomes "05" and "5.1" becomes "05.1", while "12" and "12.3" stay as they
                 // are. An empty string has length 0 and stays unpadded.
-                if (ConcessionNo.Contains(cc))
+                if (ConcessionNo.Contains(dot))
                 {
-                    ff = ConcessionNo.Split(cc)[0];
+                    leadingNumber = ConcessionNo.Split(dot)[0];
                 }
-                intcount = ff.Length;
 
-                if (intcount==1)
+                if (leadingNumber.Length==1)
                 {
                     ConcessionNo = "0" + ConcessionNo;
                 }
