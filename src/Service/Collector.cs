@@ -114,7 +114,7 @@ namespace MiroVel.Service {
     /// </summary>
     public static List<FamilyInstanceObj> GetFamilyInstancesObjs (List<string> FamilyNames,List<AreaObject> rooms) {
       List <FamilyInstanceObj> instances = new List <FamilyInstanceObj> ();
-      foreach (var item in new FilteredElementCollector (ExportCommand.doc).OfClass (typeof(global::Autodesk.Revit.DB.RevitLinkInstance)).Where (e => e is global::Autodesk.Revit.DB.RevitLinkInstance).Cast <RevitLinkInstance> ()) {
+      foreach (var item in new FilteredElementCollector (ExportCommand.doc).OfClass (typeof(RevitLinkInstance)).Where (e => e is RevitLinkInstance).Cast <RevitLinkInstance> ()) {
         Document doc = item.GetLinkDocument ();
         if (doc!=null) {
           var familyInstances = new FilteredElementCollector (doc).OfClass (typeof(FamilyInstance)).WhereElementIsNotElementType ().Where (e => e is FamilyInstance).Cast <FamilyInstance> ().ToList ();
