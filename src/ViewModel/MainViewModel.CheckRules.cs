@@ -19,7 +19,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows;
 using Color = System.Drawing.Color;
-using Range = Microsoft.Office.Interop.Excel.Range;
 using Parameter = Autodesk.Revit.DB.Parameter;
 using Parameters = MiroVel.Model.Parameters.Parameters;
 
